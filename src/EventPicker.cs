@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public class EventPicker : ConstantPicker
+{
+	public EventPicker ()
+	{
+		editorName = "Event Name";
+	}
+}

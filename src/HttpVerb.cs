@@ -1,0 +1,11 @@
+/// <summary>
+/// HTTP request methods.
+/// </summary>
+public enum HttpVerb
+{
+    GET,
+    POST,
+    PUT,
+    DELETE,
+    PATCH
+}

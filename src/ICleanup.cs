@@ -1,0 +1,7 @@
+public interface ICleanup
+{
+	/// <summary>
+	/// Releases what the implementer holds.
+	/// </summary>
+	void Cleanup();
+}

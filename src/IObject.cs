@@ -1,0 +1,7 @@
+public interface IObject 
+{
+	/// <summary>
+	/// Type name the object reports for itself.
+	/// </summary>
+	string explicitType { get; }
+}

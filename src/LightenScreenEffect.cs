@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LightenScreenEffect : ColorDistortionScreenEffectBase {
+	public override void StartEffect() {
+		_color = new Color(1, 1, 1);
+		// The color must be set before the base call, because the base start reads it.
+		base.StartEffect();
+	}
+}

@@ -1,0 +1,22 @@
+using nl.boon.core.dev;
+using nl.boon.core.data;
+using nl.boon.core.vo;
+using nl.boon.core.model;
+
+public class ObjectiveStatisticVO : StatisticVO
+{
+	public string objectiveType;
+	
+
+	/// <summary>
+	/// The optional argument allows construction without arguments.
+	/// </summary>
+	public ObjectiveStatisticVO(string objectiveTypeIn = null){
+		objectiveType = objectiveTypeIn;
+		_explicitType = "ObjectiveStatisticVO";
+	}
+	
+	public override string ToString(){
+		return "ObjectiveStatisticVO. type: " + type + ", scenarioId: " + scenarioId + ", scenarioName: " + scenarioName + ", objectiveType: " + objectiveType ;
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ScreenshotCamera : MonoBehaviour {
+	void Start () {
+	
+	}
+}
