@@ -1,7 +1,3 @@
-using nl.boon.core.dev;
-using nl.boon.core.data;
-using nl.boon.core.vo;
-using nl.boon.core.model;
 
 public class ActorStatisticVO : StatisticVO
 {

@@ -26,7 +26,7 @@ public class AudioData : DataItem {
 			var audioGameObject = new GameObject();
 			audioGameObject.transform.parent = Singleton<AudioManager>.Instance.gameObject.transform;
 			audioGameObject.name = "Audio Object";
-			DontDestroyOnLoad(audioGameObject);
+			Object.DontDestroyOnLoad(audioGameObject);
 			AudioSource audioSource = audioGameObject.AddComponent<AudioSource>() as AudioSource;
 			audioGameObject.audio.loop = looping;
 			audioSource.clip = clip;

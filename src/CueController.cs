@@ -44,7 +44,7 @@ public class CueController : MonoBehaviour
 		{
 			// The var's default is applied only if the var still exists.
 			if (Singleton<VarManager>.Instance.HasVar(_cue.output.type))
-				Singleton<VarManager>.Instance.SetVar(_cue.output.type, _cue.output.defaultValue);
+				Singleton<VarManager>.Instance.SetVar<float>(_cue.output.type, _cue.output.defaultValue);
 				
 			// Set surgeon text so that we reset back, but only if our surgeon text wasn't empty!
 			if (_cue.surgeonText != null && _cue.surgeonText != string.Empty && Singleton<EventManager>.exists)

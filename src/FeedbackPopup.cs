@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using HeavyDutyModel;
 
 /// <summary>
 /// Feedback popup whose background and close button resize to fit the message.

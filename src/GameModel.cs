@@ -1,9 +1,4 @@
 using System.Collections.Generic;
-using nl.boon.braretec_lapchol.model;
-using nl.boon.core.model;
-using nl.boon.core.dev;
-using nl.boon.core.service;
-using nl.boon.core.utils;
 
 public class GameModel {
 	private List<ScenarioVO> _scenarios = new List<ScenarioVO>();

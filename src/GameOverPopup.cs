@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using HeavyDutyModel;
 
 public class GameOverPopup : Popup {
 	UIDelegateButton _quitButton;

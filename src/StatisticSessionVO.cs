@@ -1,9 +1,5 @@
 using System;
 using System.Collections.Generic;
-using nl.boon.core.dev;
-using nl.boon.core.data;
-using nl.boon.core.vo;
-using nl.boon.core.model;
 
 public class StatisticSessionVO : BaseVO
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class WBTools {
+public static class WBTools {
     public static T FindInChildrenByName<T> (GameObject parent, string name) where T : Component {
         Transform child = parent.transform.Find(name);
         if (child != null) {
@@ -9,7 +9,7 @@ public class WBTools {
         return null;
     }
 
-    public static GameObject FindChildByName (GameObject parent, string name) {
+    public static GameObject FindChildByName (this GameObject parent, string name) {
         Transform child = parent.transform.Find(name);
         if (child != null) {
             return child.gameObject;

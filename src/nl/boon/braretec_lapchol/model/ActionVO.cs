@@ -1,10 +1,4 @@
-using nl.boon.core.dev;
-using nl.boon.core.data;
-using nl.boon.core.vo;
-using nl.boon.core.model;
 
-namespace nl.boon.braretec_lapchol.model
-{
 public class ActionVO : BaseVO
 {
 	public string buttonName;
@@ -21,5 +15,4 @@ public class ActionVO : BaseVO
 	public ActionVO(){
 		_explicitType = "nl.boon.braretec_lapchol.model.ActionVO";
 	}
-}
 }

@@ -1,12 +1,6 @@
 using System;
 using System.Collections.Generic;
-using nl.boon.core.dev;
-using nl.boon.core.data;
-using nl.boon.core.vo;
-using nl.boon.core.model;
 
-namespace nl.boon.braretec_lapchol.model
-{
 public class ActorPartVO : BaseVO
 {
 	public string type;
@@ -23,5 +17,4 @@ public class ActorPartVO : BaseVO
 	public string actorName {get{
 		return type.Substring(0, type.IndexOf("_"));	
 	}}
-}
 }

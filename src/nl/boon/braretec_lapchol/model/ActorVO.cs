@@ -1,11 +1,5 @@
 using System.Collections.Generic;
-using nl.boon.core.dev;
-using nl.boon.core.data;
-using nl.boon.core.vo;
-using nl.boon.core.model;
 
-namespace nl.boon.braretec_lapchol.model
-{
 public class ActorVO : BaseVO
 {
 	public string type;
@@ -20,5 +14,4 @@ public class ActorVO : BaseVO
 	public ActorVO(){
 		_explicitType = "nl.boon.braretec_lapchol.model.ActorVO";
 	}
-}
 }

@@ -1,10 +1,4 @@
-using nl.boon.core.dev;
-using nl.boon.core.data;
-using nl.boon.core.vo;
-using nl.boon.core.model;
 
-namespace nl.boon.braretec_lapchol.model
-{
 public class CueVO : BaseVO
 {	
 	public float startTime;
@@ -23,5 +17,4 @@ public class CueVO : BaseVO
 	public CueVO(){
 		_explicitType = "nl.boon.braretec_lapchol.model.CueVO";
 	}
-}
 }

@@ -1,11 +1,5 @@
 using System.Collections.Generic;
-using nl.boon.core.dev;
-using nl.boon.core.data;
-using nl.boon.core.vo;
-using nl.boon.core.model;
 
-namespace nl.boon.braretec_lapchol.model
-{
 public class MainVO : BaseVO
 {
 	public List<ScenarioVO> scenario = new List<ScenarioVO>();
@@ -17,5 +11,4 @@ public class MainVO : BaseVO
 	public MainVO(){
 		_explicitType = "nl.boon.braretec_lapchol.model.MainVO";
 	}
-}
 }

@@ -1,10 +1,4 @@
-using nl.boon.core.dev;
-using nl.boon.core.data;
-using nl.boon.core.vo;
-using nl.boon.core.model;
 
-namespace nl.boon.braretec_lapchol.model
-{
 public class OutputVO : BaseVO
 {
 	public int defaultValue;
@@ -24,5 +18,4 @@ public class OutputVO : BaseVO
 		_explicitType = "nl.boon.braretec_lapchol.model.OutputVO";
 	}
 	
-}
 }

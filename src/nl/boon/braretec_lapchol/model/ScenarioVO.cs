@@ -1,11 +1,5 @@
 using System.Collections.Generic;
-using nl.boon.core.dev;
-using nl.boon.core.data;
-using nl.boon.core.vo;
-using nl.boon.core.model;
 
-namespace nl.boon.braretec_lapchol.model
-{
 public class ScenarioVO : BaseVO
 {
 	/// <summary>
@@ -40,5 +34,4 @@ public class ScenarioVO : BaseVO
 	public const int STATUS_INCORRECT = -1;
 	public const int STATUS_NEW = 0;
 	public const int STATUS_CORRECT = 1;
-}
 }

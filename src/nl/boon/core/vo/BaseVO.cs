@@ -1,10 +1,5 @@
 using System;
-using nl.boon.core.dev;
-using nl.boon.core.data;
-using nl.boon.core.model;
 
-namespace nl.boon.core.vo
-{
 /// <summary>
 /// Common base for data objects; subclasses set _explicitType in their constructors.
 /// </summary>
@@ -26,5 +21,4 @@ public class BaseVO : IObject
 	public string explicitType {get{
 		return _explicitType;
 	}}
-}
 }

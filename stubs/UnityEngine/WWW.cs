@@ -1,0 +1,59 @@
+// Stand-in for UnityEngine.WWW: a real HTTP request (HttpClient). A request with post data is a
+// POST, else a GET. responseHeaders has upper-case names and STATUS, the status line; a status
+// other than 2xx sets error to "CODE Reason", as Unity does.
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public sealed class WWW : IDisposable
+	{
+		static readonly HttpClient _client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		volatile bool _done;
+
+		public string text { get; private set; } = "";
+		public string error { get; private set; }
+		public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
+		public bool isDone { get { return _done; } }
+
+		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+		{
+			var request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+			if (postData != null)
+				request.Content = new ByteArrayContent(postData);
+			foreach (KeyValuePair<string, string> h in headers)
+				if (!request.Headers.TryAddWithoutValidation(h.Key, h.Value) && request.Content != null)
+					request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
+			Task.Run(() => Send(request));
+		}
+
+		async Task Send(HttpRequestMessage request)
+		{
+			try
+			{
+				using (HttpResponseMessage response = await _client.SendAsync(request))
+				{
+					var result = new Dictionary<string, string>();
+					result["STATUS"] = "HTTP/" + response.Version.ToString(2) + " " + (int)response.StatusCode + " " + response.ReasonPhrase;
+					foreach (var h in response.Headers)
+						result[h.Key.ToUpper()] = string.Join(", ", h.Value);
+					foreach (var h in response.Content.Headers)
+						result[h.Key.ToUpper()] = string.Join(", ", h.Value);
+					text = await response.Content.ReadAsStringAsync();
+					if (!response.IsSuccessStatusCode)
+						error = (int)response.StatusCode + " " + response.ReasonPhrase;
+					responseHeaders = result;
+				}
+			}
+			catch (Exception e)
+			{
+				error = e.Message;
+			}
+			_done = true;
+		}
+
+		public void Dispose() { }
+	}
+}

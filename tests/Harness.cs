@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// Test helpers: a clean engine with its own data folder, frames, and a recorder of game events.
+/// </summary>
+static class Harness
+{
+	/// <summary>Destroys everything, restarts the clock and points the data folder at a new empty folder.</summary>
+	public static string Reset(int seed = 1)
+	{
+		Engine.Reset();
+		UnityEngine.Random.seed = seed;
+		string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		Application.persistentDataPath = data;
+		return data;
+	}
+
+	/// <summary>Runs frames of 1/30 s for that many seconds.</summary>
+	public static void Run(float seconds)
+	{
+		Engine.Run(seconds);
+	}
+
+	/// <summary>Records every event of the given types that reaches the EventManager.</summary>
+	public static List<BaseEvent> Record(params string[] types)
+	{
+		var events = new List<BaseEvent>();
+		foreach (string type in types)
+			Singleton<EventManager>.Instance.AddEventListener(type, e => events.Add(e));
+		return events;
+	}
+}
