@@ -83,6 +83,8 @@ public class AnalyticsEventVarComparisonParser : AbstractAnalyticsEventParser {
 				success = true;
 			} else if (_comparisonType == ComparisonType.LESS_THAN_OR_EQUAL && (result.Value == ComparisonType.EQUAL || result.Value == ComparisonType.LESS_THAN)) {
 				success = true;
+			} else if (_comparisonType == ComparisonType.NOT_EQUAL && result.Value != ComparisonType.EQUAL) {
+				success = true;
 			}
 
 			parameters[_parameterName] = success.ToString();

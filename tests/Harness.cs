@@ -8,13 +8,16 @@ using UnityEngine;
 /// </summary>
 static class Harness
 {
-	/// <summary>Destroys everything, restarts the clock and points the data folder at a new empty folder.</summary>
+	/// <summary>Destroys everything, restarts the clock, points the data folder at a new empty folder
+	/// and the web server at a loopback port where nothing listens.</summary>
 	public static string Reset(int seed = 1)
 	{
 		Engine.Reset();
 		UnityEngine.Random.seed = seed;
 		string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Application.persistentDataPath = data;
+		// No test calls the address the game names: tests with the server stand-in point it there.
+		Singleton<SettingsManager>.Instance.endpoint = ServerProcess.FreeUrl();
 		return data;
 	}
 

@@ -90,6 +90,12 @@ namespace UnityEngine
 			return LiveComponents().OfType<MonoBehaviour>().Where(IsRunning);
 		}
 
+		/// <summary>The objects of the scene that have no parent.</summary>
+		public static GameObject[] RootObjects()
+		{
+			return SceneObjects().Where(g => g.transform.parent == null).ToArray();
+		}
+
 		internal static IEnumerable<GameObject> SceneObjects()
 		{
 			return _objects.Where(g => !g.destroyed).ToList();
@@ -388,6 +394,21 @@ namespace UnityEngine
 			return go;
 		}
 
+		/// <summary>
+		/// A new component. As Unity's serializer does, its public array and list fields start
+		/// empty rather than null.
+		/// </summary>
+		internal static Component Create(Type type, GameObject owner)
+		{
+			var c = (Component)Activator.CreateInstance(type, true);
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
+				if (f.GetValue(c) == null && (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+					f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
+			c.gameObject = owner;
+			c.name = owner.name;
+			return c;
+		}
+
 		/// <summary>A scene copy of an object: same name with (Clone), fresh copies of its scripts and children.</summary>
 		internal static GameObject Clone(GameObject original, Transform parent)
 		{
@@ -407,10 +428,7 @@ namespace UnityEngine
 			copy.transform.localEulerAngles = original.transform.localEulerAngles;
 			foreach (Component c in original.components.Skip(1).Where(c => !c.destroyed))
 			{
-				var fresh = (Component)Activator.CreateInstance(c.GetType(), true);
-				fresh.gameObject = copy;
-				fresh.name = copy.name;
-				copy.components.Add(fresh);
+				copy.components.Add(Create(c.GetType(), copy));
 			}
 			foreach (Transform child in original.transform.children.ToList())
 				if (!child.destroyed)

@@ -58,9 +58,7 @@ namespace UnityEngine
 
 		public Component AddComponent(Type componentType)
 		{
-			var c = (Component)Activator.CreateInstance(componentType, true);
-			c.gameObject = this;
-			c.name = name;
+			Component c = Engine.Create(componentType, this);
 			components.Add(c);
 			if (activeInHierarchy)
 				Engine.Awake(c);
