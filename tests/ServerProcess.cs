@@ -22,7 +22,8 @@ sealed class ServerProcess : IDisposable
 	{
 		string dll = typeof(ServerProcess).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "ServerDll").Value;
 		_process = Process.Start(new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--urls", url, "--Logging:LogLevel:Default=Warning" } });
-		Await(() => { try { return _http.GetAsync(url + "/statistics/sessions").Result.IsSuccessStatusCode; } catch (AggregateException) { return false; } }, 30);
+		try { Await(() => { try { return _http.GetAsync(url + "/statistics/sessions").Result.IsSuccessStatusCode; } catch (AggregateException) { return false; } }, 30); }
+		catch (TimeoutException) { Dispose(); throw; }
 	}
 
 	/// <summary>An address on loopback where nothing listens.</summary>
