@@ -2,7 +2,8 @@
 // InitMain object, runs frames of 1/30 s, turns taps and drags into the messages NGUI and
 // FingerGestures send, and reads commands, one a line, from standard input:
 //   wait SECONDS | press PATH-or-#id | drag #id DX DY | show | quit
-// Options: --data DIR (the data folder), --endpoint URL (the game's web server).
+// Options: --data DIR (the data folder), --endpoint URL (the game's web server; by default the
+// server stand-in's address on this machine, so no run calls the address the code names).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -16,6 +17,7 @@ static class Program
 
 	static int Main(string[] args)
 	{
+		Singleton<SettingsManager>.Instance.endpoint = "http://127.0.0.1:5005";
 		for (int i = 0; i + 1 < args.Length; i += 2)
 		{
 			if (args[i] == "--data")

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using Xunit;
 
 /// <summary>
 /// Test helpers: a clean engine with its own data folder, frames, and a recorder of game events.
@@ -25,6 +26,24 @@ static class Harness
 	public static void Run(float seconds)
 	{
 		Engine.Run(seconds);
+	}
+
+	/// <summary>What the player's press does for a tap on the object: NGUI's OnPress(true),
+	/// OnPress(false) and OnClick, Unity's OnMouseDown, then one frame.</summary>
+	public static void Press(GameObject target)
+	{
+		Assert.True(target != null, "nothing to press");
+		target.SendMessage("OnPress", true);
+		target.SendMessage("OnPress", false);
+		target.SendMessage("OnClick");
+		target.SendMessage("OnMouseDown");
+		Engine.Step(1 / 30f);
+	}
+
+	/// <summary>A press on the object of that name or path (GameObject.Find), as the player's press PATH.</summary>
+	public static void Press(string path)
+	{
+		Press(GameObject.Find(path));
 	}
 
 	/// <summary>Records every event of the given types that reaches the EventManager.</summary>

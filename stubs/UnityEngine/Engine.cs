@@ -31,15 +31,14 @@ namespace UnityEngine
 			try
 			{
 				List<MonoBehaviour> behaviours = Running().ToList();
-				foreach (MonoBehaviour b in behaviours)
-					if (!b.started && IsRunning(b))
-					{
-						b.started = true;
-						Send(b, "Start", null);
-					}
+				RunStarts(behaviours);
 				foreach (MonoBehaviour b in behaviours)
 					if (b.started && IsRunning(b))
 						Send(b, "Update", null);
+				// As in Unity, a behaviour added during the frame starts within that frame; its
+				// first Update comes with the next one.
+				for (List<MonoBehaviour> added; (added = Running().Where(b => !b.started).ToList()).Count > 0;)
+					RunStarts(added);
 				foreach (MonoBehaviour b in LiveComponents().OfType<MonoBehaviour>().ToList())
 					RunInvokes(b);
 				foreach (Coroutine co in _coroutines.ToList())
@@ -78,6 +77,16 @@ namespace UnityEngine
 			Time.time = 0;
 			Time.deltaTime = 0;
 			frameCount = 0;
+		}
+
+		static void RunStarts(List<MonoBehaviour> behaviours)
+		{
+			foreach (MonoBehaviour b in behaviours)
+				if (!b.started && IsRunning(b))
+				{
+					b.started = true;
+					Send(b, "Start", null);
+				}
 		}
 
 		static bool IsRunning(MonoBehaviour b)
