@@ -8,15 +8,6 @@ using Xunit;
 /// </summary>
 public class BoardTests
 {
-	/// <summary>What the player does for a tap on an object: NGUI's messages and Unity's OnMouseDown.</summary>
-	static void Tap(GameObject target)
-	{
-		target.SendMessage("OnPress", true);
-		target.SendMessage("OnPress", false);
-		target.SendMessage("OnClick");
-		target.SendMessage("OnMouseDown");
-	}
-
 	/// <summary>The game level as GameStateController sets it up, with the board filled.</summary>
 	static Game StartBoard()
 	{
@@ -81,10 +72,10 @@ public class BoardTests
 		var events = Harness.Record(GameEvent.MATCH_MADE, GameEvent.MINIGAME_SCORE);
 		var (first, second) = FindSwap(game.grid, true);
 
-		Tap(first.gameObject);
+		Harness.Press(first.gameObject);
 		Assert.True(first.selected);
 		Assert.NotNull(first.transform.Find("SelectedGraphic(Clone)"));
-		Tap(second.gameObject);
+		Harness.Press(second.gameObject);
 		Harness.Run(3);
 
 		Assert.Contains(events, e => e.type == GameEvent.MATCH_MADE);
@@ -106,7 +97,7 @@ public class BoardTests
 		var (first, second) = FindSwap(game.grid, false);
 		Vector2 from = new Vector2(first.x, first.y), to = new Vector2(second.x, second.y);
 
-		Tap(first.gameObject);
+		Harness.Press(first.gameObject);
 		FingerGestures.FireDrag(first.gameObject, new Vector2((to.x - from.x) * 40, (to.y - from.y) * 40));
 		Assert.Same(first, game.grid.getBlock((int)to.x, (int)to.y));
 		Harness.Run(1);
@@ -126,12 +117,12 @@ public class BoardTests
 		Block block = game.grid.getBlock(3, 3);
 
 		GameObject popup = Singleton<PopupManager>.Instance.openPopup(PopupName.LEVEL_UP);
-		Tap(block.gameObject);
+		Harness.Press(block.gameObject);
 		Assert.False(block.selected);
 
 		Harness.Run(0.1f);
 		Singleton<PopupManager>.Instance.closePopup(popup, false);
-		Tap(block.gameObject);
+		Harness.Press(block.gameObject);
 		Assert.True(block.selected);
 	}
 

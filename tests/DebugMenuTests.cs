@@ -9,13 +9,6 @@ using Xunit;
 /// </summary>
 public class DebugMenuTests
 {
-	/// <summary>What NGUI sends for a tap on the object.</summary>
-	static void Press(GameObject button)
-	{
-		button.SendMessage("OnPress", true);
-		button.SendMessage("OnPress", false);
-	}
-
 	static GameObject[] Children(string container)
 	{
 		return GameObject.Find(container).transform.Cast<Transform>().Select(t => t.gameObject).ToArray();
@@ -31,7 +24,7 @@ public class DebugMenuTests
 		Harness.Run(1);
 		var tutorials = Harness.Record(GameEvent.TUTORIAL_STARTED);
 
-		Press(GameObject.Find("DebugButton"));
+		Harness.Press(GameObject.Find("DebugButton"));
 		Harness.Run(1);
 		GameObject[] scenarioButtons = Children("ScenarioButtonsContainer");
 		GameObject[] levelButtons = Children("LevelButtonsContainer");
@@ -40,8 +33,8 @@ public class DebugMenuTests
 		ScenarioVO hypotension = active.Single(s => s.name == "Patient hypotension");
 		string[] scenarioTitles = scenarioButtons.Select(b => b.transform.Find("ScenarioTitleText").GetComponent<UILabel>().text).ToArray();
 		string[] levelNumbers = levelButtons.Select(b => b.GetComponentInChildren<UILabel>().text).ToArray();
-		Press(scenarioButtons[Array.IndexOf(active, hypotension)]);
-		Press(levelButtons[4]);
+		Harness.Press(scenarioButtons[Array.IndexOf(active, hypotension)]);
+		Harness.Press(levelButtons[4]);
 		Singleton<EventManager>.Instance.DispatchEvent(new BaseEvent(GameEvent.NEXT));
 		Harness.Run(3);
 

@@ -7,14 +7,6 @@ using Xunit;
 /// </summary>
 public class PopupTests
 {
-	/// <summary>What NGUI sends for a tap on an object.</summary>
-	static void Tap(GameObject target)
-	{
-		target.SendMessage("OnPress", true);
-		target.SendMessage("OnPress", false);
-		target.SendMessage("OnClick");
-	}
-
 	static string[] PopupLayer()
 	{
 		return GameObject.Find("PopupUI(Clone)/PopupLayer").transform.Cast<Transform>().Select(t => t.gameObject.name).ToArray();
@@ -35,7 +27,7 @@ public class PopupTests
 		Assert.Equal(1, Singleton<PopupManager>.Instance.openPopupCount);
 		Assert.Equal(new[] { PopupEvent.OPEN }, events.Select(e => e.type));
 
-		Tap(popup.transform.Find("PopupContainer/CloseButton").gameObject);
+		Harness.Press(popup.transform.Find("PopupContainer/CloseButton").gameObject);
 		Harness.Run(0.1f);
 
 		Assert.True(popup == null);
@@ -56,19 +48,19 @@ public class PopupTests
 		button.eventPicker.selected = GameEvent.NEXT;
 		var acted = Harness.Record(GameEvent.NEXT);
 
-		Tap(button.gameObject);
+		Harness.Press(button.gameObject);
 		Transform prompt = GameObject.Find("PromptPopup(Clone)").transform;
 		Assert.Equal("Reset progress", prompt.Find("Title").GetComponent<UILabel>().text);
 		Assert.Equal("Do you want to remove all your progress?", prompt.Find("Message").GetComponent<UILabel>().text);
 		Assert.Equal("Yes", prompt.Find("YesButton/Label").GetComponent<UILabel>().text);
-		Tap(prompt.Find("NoButton").gameObject);
+		Harness.Press(prompt.Find("NoButton").gameObject);
 		Harness.Run(0.1f);
 
 		Assert.Empty(acted);
 		Assert.Empty(PopupLayer());
 
-		Tap(button.gameObject);
-		Tap(GameObject.Find("PromptPopup(Clone)").transform.Find("YesButton").gameObject);
+		Harness.Press(button.gameObject);
+		Harness.Press(GameObject.Find("PromptPopup(Clone)").transform.Find("YesButton").gameObject);
 		Harness.Run(0.1f);
 
 		Assert.Single(acted);
@@ -88,21 +80,21 @@ public class PopupTests
 		pauseButton.AddComponent<PauseButton>();
 
 		vars.SetVar(VarName.GAME_OVER, true);
-		Tap(pauseButton);
+		Harness.Press(pauseButton);
 		vars.SetVar(VarName.GAME_OVER, false);
 		GameObject levelUp = Singleton<PopupManager>.Instance.openPopup(PopupName.LEVEL_UP);
 		Harness.Run(0.1f);
-		Tap(pauseButton);
+		Harness.Press(pauseButton);
 		Assert.Equal(new[] { "ModalLayer(Clone)", "LevelUpPopup(Clone)" }, PopupLayer());
 		Assert.False(vars.GetVar<bool>(VarName.PAUSE));
 
 		Singleton<PopupManager>.Instance.closePopup(levelUp, false);
-		Tap(pauseButton);
+		Harness.Press(pauseButton);
 		Harness.Run(0.1f);
 		Assert.Equal(new[] { "ModalLayer(Clone)", "PausePopup(Clone)" }, PopupLayer());
 		Assert.True(vars.GetVar<bool>(VarName.PAUSE));
 
-		Tap(GameObject.Find("PausePopup(Clone)").transform.Find("ResumeButton").gameObject);
+		Harness.Press(GameObject.Find("PausePopup(Clone)").transform.Find("ResumeButton").gameObject);
 		Harness.Run(0.1f);
 		Assert.Empty(PopupLayer());
 		Assert.False(vars.GetVar<bool>(VarName.PAUSE));

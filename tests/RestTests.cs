@@ -24,10 +24,7 @@ public class RestTests
 	/// <summary>What NGUI and Unity send for a tap, as the player does.</summary>
 	static void Press(string path)
 	{
-		GameObject target = GameObject.Find(path);
-		target.SendMessage("OnPress", true);
-		target.SendMessage("OnPress", false);
-		target.SendMessage("OnClick");
+		Harness.Press(path);
 		Harness.Run(0.5f);
 	}
 

@@ -28,8 +28,7 @@ public class StatisticTests
 	/// <summary>What NGUI sends for a tap, then a few frames.</summary>
 	static void Press(GameObject target)
 	{
-		target.SendMessage("OnPress", true);
-		target.SendMessage("OnPress", false);
+		Harness.Press(target);
 		Harness.Run(0.5f);
 	}
 

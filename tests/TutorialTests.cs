@@ -114,10 +114,7 @@ public class TutorialTests
 		scenarios.SetNextScenario(foggyLens);
 		List<BaseEvent> events = Harness.Record(GameEvent.TUTORIAL_STARTED, GameEvent.START_SCENARIO, GameEvent.ACTION_INCORRECT);
 
-		GameObject start = GameObject.Find("StartGameButton");
-		start.SendMessage("OnPress", true);
-		start.SendMessage("OnPress", false);
-		start.SendMessage("OnClick");
+		Harness.Press("StartGameButton");
 		Harness.Run(0.5f);
 		Assert.Equal(new[] { GameEvent.TUTORIAL_STARTED, GameEvent.START_SCENARIO }, events.Select(e => e.type));
 		Assert.Equal(Text("SOLVING_SINGLE_SOLUTIONS_TUTORIAL_1"), SurgeonText);
