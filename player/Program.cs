@@ -1,7 +1,8 @@
 // The start of the game, doing the engine's part and no more: it makes the "init" scene with an
 // InitMain object, runs frames of 1/30 s, turns taps and drags into the messages NGUI and
 // FingerGestures send, and reads commands, one a line, from standard input:
-//   wait SECONDS | press PATH-or-#id | drag #id DX DY | show | quit
+//   wait SECONDS | press PATH-or-#id | drag #id DX DY | type PATH TEXT | send EVENT [ACTOR] |
+//   var NAME | show | quit
 // Options: --data DIR (the data folder), --endpoint URL (the game's web server; by default the
 // server stand-in's address on this machine, so no run calls the address the code names).
 using System;
@@ -43,22 +44,37 @@ static class Program
 					Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
 					break;
 				case "press":
-					Press(Target(words[1]));
+					Press(Target(string.Join(" ", words.Skip(1))));
 					break;
 				case "drag":
 					GameObject dragged = Target(words[1]);
 					if (dragged != null)
 					{
+						var delta = new Vector2(float.Parse(words[2], CultureInfo.InvariantCulture), float.Parse(words[3], CultureInfo.InvariantCulture));
 						dragged.SendMessage("OnMouseDown");
-						FingerGestures.FireDrag(dragged, new Vector2(float.Parse(words[2], CultureInfo.InvariantCulture), float.Parse(words[3], CultureInfo.InvariantCulture)));
+						dragged.SendMessage("OnDrag", delta);
+						FingerGestures.FireDrag(dragged, delta);
 						Engine.Step(Frame);
 					}
+					break;
+				case "type":
+					GameObject field = Target(words[1]);
+					if (field != null)
+						field.GetComponent<UIInput>().value = line.Trim().Substring(words[0].Length + 1 + words[1].Length).TrimStart();
+					break;
+				case "send":
+					Send(words[1], words.Length > 2 ? words[2] : null);
+					break;
+				case "var":
+					Console.WriteLine(Singleton<VarManager>.Instance.HasVar(words[1]) ? words[1] + " = " + Singleton<VarManager>.Instance.GetVarString(words[1]) : "no var " + words[1]);
 					break;
 				case "show":
 					foreach (GameObject root in Engine.RootObjects())
 						Show(root, 0);
 					break;
 				case "quit":
+					while (Engine.waitingForWeb)
+						Engine.Step(Frame);
 					Engine.Broadcast("OnApplicationQuit");
 					return 0;
 				default:
@@ -82,15 +98,45 @@ static class Program
 		return found;
 	}
 
-	/// <summary>What NGUI and Unity send for a tap on the object.</summary>
+	/// <summary>What NGUI and Unity send for a tap on the object. NGUI refuses a disabled button,
+	/// and the modal layer of an open popup covers everything outside the popup layer.</summary>
 	static void Press(GameObject target)
 	{
 		if (target == null)
 			return;
+		UIButton button = target.GetComponents<UIButton>().FirstOrDefault();
+		if (button != null && !button.isEnabled)
+		{
+			Console.WriteLine("the button is disabled");
+			return;
+		}
+		Transform layer = target.transform;
+		while (layer != null && layer.gameObject.name != "PopupLayer")
+			layer = layer.parent;
+		if (Singleton<PopupManager>.Instance.openPopupCount > 0 && layer == null)
+		{
+			Console.WriteLine("a popup covers it");
+			return;
+		}
 		target.SendMessage("OnPress", true);
 		target.SendMessage("OnPress", false);
 		target.SendMessage("OnClick");
 		target.SendMessage("OnMouseDown");
+		Engine.Step(Frame);
+	}
+
+	/// <summary>What a scene's UIEventButton sends, or with an actor, what the tower's ActorButton sends.</summary>
+	static void Send(string type, string actor)
+	{
+		if (actor == null && GameEvent.AVAILABLE_VALUES.Contains(type))
+			Singleton<EventManager>.Instance.DispatchEvent(new BaseEvent(type));
+		else if (type == GameEvent.SHOW_TOWER_ACTOR && actor != null && ActorNames.actorIdsByName.ContainsKey(actor))
+			Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.SHOW_TOWER_ACTOR, Singleton<GameManager>.Instance.model.FindActorById(ActorNames.actorIdsByName[actor]), null));
+		else
+		{
+			Console.WriteLine("no scene button sends " + type + (actor != null ? " " + actor : ""));
+			return;
+		}
 		Engine.Step(Frame);
 	}
 
@@ -101,7 +147,10 @@ static class Program
 		if (!_ids.TryGetValue(go, out int id))
 			_ids[go] = id = _ids.Count + 1;
 		UILabel label = go.GetComponents<UILabel>().FirstOrDefault();
-		Console.WriteLine(new string(' ', depth * 2) + "#" + id + " " + go.name + (label != null && !string.IsNullOrEmpty(label.text) ? " \"" + label.text.Replace("\n", " ") + "\"" : ""));
+		Block block = go.GetComponents<Block>().FirstOrDefault();
+		string playing = string.Join(", ", go.GetComponents<AudioSource>().Where(a => a.isPlaying).Select(a => a.clip.name));
+		Console.WriteLine(new string(' ', depth * 2) + "#" + id + " " + go.name + (label != null && !string.IsNullOrEmpty(label.text) ? " \"" + label.text.Replace("\n", " ") + "\"" : "")
+			+ (block != null ? " (" + block.x + "," + block.y + ")" : "") + (playing != "" ? " playing " + playing : ""));
 		foreach (Transform child in go.transform)
 			Show(child.gameObject, depth + 1);
 	}

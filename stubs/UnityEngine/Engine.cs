@@ -187,6 +187,9 @@ namespace UnityEngine
 				AwakeHierarchy(child.gameObject);
 		}
 
+		/// <summary>Whether a coroutine waits on a web request.</summary>
+		public static bool waitingForWeb { get { return _coroutines.Any(co => co.waitingFor is WWW); } }
+
 		/// <summary>Sends a message to every live behaviour of the scene (OnApplicationQuit, OnApplicationFocus, ...).</summary>
 		public static void Broadcast(string name, object arg = null)
 		{

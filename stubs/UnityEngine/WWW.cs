@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.WWW: a real HTTP request (HttpClient). A request with post data is a
 // POST, else a GET. responseHeaders has upper-case names and STATUS, the status line; a status
-// other than 2xx sets error to "CODE Reason", as Unity does.
+// other than 2xx sets error to "CODE Reason", as Unity does. The request is finished before the
+// constructor returns, so a coroutine waiting on it goes on at its next frame.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -26,7 +27,7 @@ namespace UnityEngine
 			foreach (KeyValuePair<string, string> h in headers)
 				if (!request.Headers.TryAddWithoutValidation(h.Key, h.Value) && request.Content != null)
 					request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
-			Task.Run(() => Send(request));
+			Task.Run(() => Send(request)).Wait();
 		}
 
 		async Task Send(HttpRequestMessage request)
