@@ -2,8 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// During a game, lets the outputs marked allowFluctuation drift by a small random step every
-/// second within their minValue..maxValue. Outputs driven by a cue of the current scenario are left
-/// alone.
+/// second within their minValue..maxValue.
 /// </summary>
 public class OutputFluctuationManager : Singleton<OutputFluctuationManager>
 {
@@ -73,30 +72,9 @@ public class OutputFluctuationManager : Singleton<OutputFluctuationManager>
 
 		foreach(OutputVO output in Singleton<GameManager>.Instance.model.fluctuatingOutputs)
 		{
-			if(!_IsDrivenByCue(output))
-			{
-				float value = Singleton<VarManager>.Instance.GetVar<float>(output.type) + Random.Range(-_MAX_STEP, _MAX_STEP);
-				Singleton<VarManager>.Instance.SetVar<float>(output.type, Mathf.Max(output.minValue, Mathf.Min(output.maxValue, value)));
-			}
+			float value = Singleton<VarManager>.Instance.GetVar<float>(output.type) + Random.Range(-_MAX_STEP, _MAX_STEP);
+			Singleton<VarManager>.Instance.SetVar<float>(output.type, Mathf.Max(output.minValue, Mathf.Min(output.maxValue, value)));
 		}
-	}
-
-	//=============================================================================
-	// Private Functions
-	//=============================================================================
-
-	bool _IsDrivenByCue(OutputVO output)
-	{
-		ScenarioVO scenario = Singleton<ScenarioManager>.Instance.currentScenario;
-		if(scenario != null)
-		{
-			foreach(CueVO cue in scenario.cues)
-			{
-				if(cue.output == output)
-					return true;
-			}
-		}
-		return false;
 	}
 
 	//=============================================================================

@@ -30,7 +30,7 @@ public class PopupManager : Singleton<PopupManager>
 	}
 
 	/// <summary>
-	/// Every popup of the game is registered with false; the flag changes nothing here.
+	/// Registers the prefab that openPopup(name) opens. flag is not used.
 	/// </summary>
 	public void RegisterPopup(string name, string resourcePath, bool flag)
 	{

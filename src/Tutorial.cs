@@ -37,8 +37,7 @@ public class Tutorial : Objective
 	private GameObject _overlay;
 
 	/// <summary>
-	/// The flag is always false where tutorials are made; its meaning is not known and it is not
-	/// used.
+	/// The targets unlock the tutorial; the steps are played in order. flagIn is not used.
 	/// </summary>
 	public Tutorial(string idIn, List<ObjectiveTarget> targetsIn, bool flagIn, Step[] stepsIn) : base(idIn)
 	{

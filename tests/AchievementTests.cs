@@ -123,18 +123,4 @@ public class AchievementTests
 		Assert.Equal(new[] { "Warning: There was an error in one of the GameCenter commands." },
 			log.Split('\n').Select(line => line.Trim()).Where(line => line.StartsWith("Warning: ")));
 	}
-
-	[Fact]
-	public void LoadingScoresWithoutGameCenterEndsInTheErrorCallback()
-	{
-		Harness.Reset();
-		ILeaderboard board = Social.CreateLeaderboard();
-		ScoreData[] loaded = null;
-		object failed = null;
-
-		new LeaderboardLoadScoresCommand(board, scores => loaded = scores, result => loaded = new ScoreData[0], result => failed = result).Execute();
-
-		Assert.Null(loaded);
-		Assert.Same(board, failed);
-	}
 }

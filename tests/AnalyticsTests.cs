@@ -85,22 +85,9 @@ public class AnalyticsTests
 		Assert.Equal(new Dictionary<string, string> {
 			{ "level", "3" }, { "scoreDelta", "30" }, { "best", "True" }, { "improved", "True" }, { "var", "HIGH" }, { "value", "150" }, { "combined", "HIGH_150" }
 		}, parameters);
-	}
-
-	[Fact]
-	public void VarDeltaCountsFromThePreviousEvent()
-	{
-		Harness.Reset();
-		VarManager vars = Singleton<VarManager>.Instance;
-		vars.RegisterVar(new VarData<float>(VarName.TIME, 60));
-		var delta = new AnalyticsEventVarDeltaParser("elapsed", VarName.TIME);
-		vars.SetVar(VarName.TIME, 45f);
-		delta.ParseParameters(null, new Dictionary<string, string>());
-		vars.SetVar(VarName.TIME, 40f);
-
-		var parameters = delta.ParseParameters(null, new Dictionary<string, string>());
-
-		Assert.Equal("-5", parameters["elapsed"]);
+		// The delta counts from the previous event.
+		vars.SetVar(VarName.SCORE, 170);
+		Assert.Equal("20", delta.ParseParameters(null, new Dictionary<string, string>())["scoreDelta"]);
 	}
 
 	[Fact]

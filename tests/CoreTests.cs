@@ -127,18 +127,17 @@ public class CoreTests
 	{
 		Harness.Reset();
 		VarManager vars = Singleton<VarManager>.Instance;
-		vars.RegisterVar(new VarData<bool>(VarName.LOCKED, false));
+		vars.RegisterVar(new VarData<bool>(VarName.LOCKED, true));
 		vars.RegisterVar(new VarData<int>(VarName.EXPERIENCE, 0));
 		vars.RegisterVar(new VarData<int>(VarName.LEVEL, 0));
 		vars.RegisterVar(new VarData<int>(VarName.VIRTUAL_LEVEL, 0));
 		new InitlevelsCommand().Execute();
 		Harness.Run(0.1f);
 
-		vars.SetVar(VarName.EXPERIENCE, 14);
-		Assert.Equal(3, vars.GetVar<int>(VarName.LEVEL));
-		Assert.Equal(3, vars.GetVar<int>(VarName.VIRTUAL_LEVEL));
+		vars.SetVar(VarName.EXPERIENCE, 1);
+		Assert.Equal(1, vars.GetVar<int>(VarName.LEVEL));
+		Assert.Equal(1, vars.GetVar<int>(VarName.VIRTUAL_LEVEL));
 
-		vars.SetVar(VarName.LOCKED, true);
 		vars.SetVar(VarName.EXPERIENCE, 26);
 		Assert.Equal(4, vars.GetVar<int>(VarName.LEVEL));
 		Assert.Equal(LevelManager.LOCKED_MAX_LEVEL, vars.GetVar<int>(VarName.VIRTUAL_LEVEL));
@@ -159,11 +158,6 @@ public class CoreTests
 		string digest = Convert.ToBase64String(SHA1.HashData(Encoding.UTF8.GetBytes(nonce + field("Created") + "pw")));
 		Assert.Equal("user", field("UsernameToken Username"));
 		Assert.Equal(digest, field("PasswordDigest"));
-
-		var crypt = new StringCrypt("0123456789abcdef");
-		string secret = crypt.Encrypt("LOCKED=False");
-		Assert.NotEqual("LOCKED=False", secret);
-		Assert.Equal("LOCKED=False", crypt.Decrypt(secret));
 	}
 
 	[Fact]

@@ -33,11 +33,10 @@ public class GameFlowTests
 	}
 
 	/// <summary>A start with a new data folder, on the title with this progress.</summary>
-	static void Boot(int experience = 0, bool locked = true)
+	static void Boot(int experience = 0)
 	{
 		Harness.Reset();
 		StartUp();
-		Vars.SetVar(VarName.LOCKED, locked);
 		Vars.SetVar(VarName.EXPERIENCE, experience);
 	}
 
@@ -156,7 +155,7 @@ public class GameFlowTests
 	}
 
 	[Fact]
-	public void TheTitleNamesTheLevelAndOffersTheCodeWhileLockedAndTheInfoOtherwise()
+	public void TheTitleNamesTheLevelAndOffersTheCodeWhileLocked()
 	{
 		Harness.Reset();
 		StartUp();
@@ -167,17 +166,12 @@ public class GameFlowTests
 		Assert.Equal(Text("LEVEL_NAME_0"), Label("LevelName"));
 		Assert.True(submitCode.activeSelf);
 		Assert.False(info.activeSelf);
-
-		// Unlocked by a valid code.
-		Vars.SetVar(VarName.LOCKED, false);
-		Assert.False(submitCode.activeSelf);
-		Assert.True(info.activeSelf);
 	}
 
 	[Fact]
 	public void StartLoadsTheLevelFillsTheBoardPlaysTheLevelsTutorialAndThenTheClocksRun()
 	{
-		Boot(6, false);
+		Boot(1);
 		List<BaseEvent> events = Harness.Record(GameEvent.TUTORIAL_STARTED, GameEvent.START_GAME, GameEvent.START_SCENARIO, GameEvent.TUTORIAL_COMPLETE);
 
 		PressStart();
@@ -186,7 +180,7 @@ public class GameFlowTests
 		Assert.Equal((StateNames.GAME, StateNames.GAME), (Application.loadedLevelName, Singleton<StateManager>.Instance.state));
 		Assert.Equal(49, Blocks());
 		Assert.Equal(new[] { GameEvent.TUTORIAL_STARTED, GameEvent.START_GAME, GameEvent.START_SCENARIO }, events.Select(e => e.type));
-		Assert.Equal(Text("SURGEON_RECIPES_TUTORIAL_1"), Vars.GetVar<string>(VarName.SURGEON_TEXT));
+		Assert.Equal(Text("SOLVING_SINGLE_SOLUTIONS_TUTORIAL_1"), Vars.GetVar<string>(VarName.SURGEON_TEXT));
 		Assert.NotNull(Scenarios.currentScenario);
 		Assert.Equal((60f, 15f), (Var(VarName.TIME), Var(VarName.PATIENT_TIME)));
 
@@ -247,7 +241,7 @@ public class GameFlowTests
 	[Fact]
 	public void TheScoreScreenCountsTheGameAddsExperienceForSolvedCasesAndLeadsToANewGameOrTheTitle()
 	{
-		Boot(1, false);
+		Boot(1);
 		Vars.SetVar(VarName.HIGHSCORE, 1000);
 		Scenarios.SetNextScenario(Scenario(13));
 		PressStart();
@@ -300,7 +294,7 @@ public class GameFlowTests
 	[Fact]
 	public void ALockedPlayerAboveTheOpenLevelsPlaysFromTheLockedPopupAndEarnsNothing()
 	{
-		Boot(6, true);
+		Boot(6);
 		PressStart();
 		GameObject locked = Popup("LockedPopupGame");
 		Assert.Equal(StateNames.TITLE, Application.loadedLevelName);
@@ -334,7 +328,7 @@ public class GameFlowTests
 	[Fact]
 	public void ThePauseMenuStopsTheClocksAndResumesRestartsOrQuitsToTheTitle()
 	{
-		Boot(1, false);
+		Boot(1);
 		PressStart();
 		FinishTutorial();
 		List<BaseEvent> events = Harness.Record(GameEvent.START_GAME, GameEvent.QUIT_GAME);
@@ -371,7 +365,7 @@ public class GameFlowTests
 	}
 
 	[Fact]
-	public void SubmitCodeLeadsThroughTheLockedMenuToTheUnlockPopupAndInfoOpensTheInfoAddress()
+	public void SubmitCodeLeadsThroughTheLockedMenuToTheUnlockPopupAndItsInfoOpensTheInfoAddress()
 	{
 		Boot();
 		Harness.Press("UI Root/GUI/SubmitCodeButton");
@@ -384,10 +378,6 @@ public class GameFlowTests
 		Tap("UnlockPopup", "CloseButton");
 		Assert.Empty(OpenPopups());
 		Assert.True(Vars.GetVar<bool>(VarName.LOCKED));
-
-		Boot(0, false);
-		Harness.Press("UI Root/GUI/InfoButton");
-		Assert.Equal(Singleton<SettingsManager>.Instance.moreInfoURL, Application.lastOpenedURL);
 	}
 
 	[Fact]

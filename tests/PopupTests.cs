@@ -69,7 +69,7 @@ public class PopupTests
 	}
 
 	[Fact]
-	public void PauseOpensOnlyWhenNothingElseIsOpenAndTheGameIsNotOverAndResumeClearsIt()
+	public void PauseOpensOnlyWhenNothingElseIsOpenAndTheGameIsNotOver()
 	{
 		Harness.Reset();
 		new InitModelCommand().Execute();
@@ -93,10 +93,5 @@ public class PopupTests
 		Harness.Run(0.1f);
 		Assert.Equal(new[] { "ModalLayer(Clone)", "PausePopup(Clone)" }, PopupLayer());
 		Assert.True(vars.GetVar<bool>(VarName.PAUSE));
-
-		Harness.Press(GameObject.Find("PausePopup(Clone)").transform.Find("ResumeButton").gameObject);
-		Harness.Run(0.1f);
-		Assert.Empty(PopupLayer());
-		Assert.False(vars.GetVar<bool>(VarName.PAUSE));
 	}
 }

@@ -65,7 +65,7 @@ public class RestTests
 		List<BaseEvent> requests = Harness.Record(RestClient.REQUEST);
 		List<BaseEvent> responses = Harness.Record(RestClient.RESPONSE);
 
-		popup.transform.Find("SubmitButton").gameObject.SendMessage("OnPress", false);
+		Harness.Press(popup.transform.Find("SubmitButton").gameObject);
 		Assert.False(popup.transform.Find("SubmitButton").GetComponent<UIButton>().isEnabled);
 		ServerProcess.Await(() => responses.Count == 2);
 		Harness.Run(0.5f);

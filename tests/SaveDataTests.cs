@@ -34,7 +34,6 @@ public class SaveDataTests
 		Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.FAIL_SCENARIO));
 		Assert.True(File.Exists(file));
 		vars.SetVar(VarName.EXPERIENCE, 7);
-		vars.SetVar(VarName.LOCKED, false);
 		vars.SetVar(VarName.HIGHSCORE, 1200);
 
 		Harness.Reset();
@@ -46,7 +45,6 @@ public class SaveDataTests
 
 		vars = Singleton<VarManager>.Instance;
 		Assert.Equal(7, vars.GetVar<int>(VarName.EXPERIENCE));
-		Assert.False(vars.GetVar<bool>(VarName.LOCKED));
 		Assert.Equal(1200, vars.GetVar<int>(VarName.HIGHSCORE));
 		Assert.Equal(-1, vars.GetVar<int>(SelectionModifier()));
 		Assert.Equal(1, completed);

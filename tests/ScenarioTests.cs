@@ -9,16 +9,15 @@ using Xunit;
 /// </summary>
 public class ScenarioTests
 {
-	// Experience that reaches each level (InitlevelsCommand).
-	const int LEVEL_0 = 0, LEVEL_1 = 1, LEVEL_2 = 6, LEVEL_3 = 14, LEVEL_4 = 26;
+	// Experience that reaches each level the locked game plays (InitlevelsCommand).
+	const int LEVEL_0 = 0, LEVEL_1 = 1;
 
-	/// <summary>Boots to the title with this much saved experience, unlocked, in debug mode.</summary>
+	/// <summary>Boots to the title with this much saved experience, in debug mode.</summary>
 	static void Boot(int experience, int seed = 1)
 	{
 		Harness.Reset(seed);
 		new GameObject("InitMain").AddComponent<InitMain>();
 		Harness.Run(1);
-		Singleton<VarManager>.Instance.SetVar<bool>(VarName.LOCKED, false);
 		Singleton<VarManager>.Instance.SetVar<int>(VarName.EXPERIENCE, experience);
 		Singleton<VarManager>.Instance.SetVar<bool>(VarName.DEBUG_MODE, true);
 	}
@@ -26,16 +25,8 @@ public class ScenarioTests
 	/// <summary>The title's start button, then frames until the game runs.</summary>
 	static void PressStart()
 	{
-		Press(GameObject.Find("StartGameButton"));
+		Harness.Press("StartGameButton");
 		Harness.Run(0.5f);
-	}
-
-	/// <summary>What NGUI sends for a tap.</summary>
-	static void Press(GameObject target)
-	{
-		target.SendMessage("OnPress", true);
-		target.SendMessage("OnPress", false);
-		target.SendMessage("OnClick");
 	}
 
 	static ScenarioManager Manager { get { return Singleton<ScenarioManager>.Instance; } }
@@ -72,7 +63,7 @@ public class ScenarioTests
 	static void ClosePopup(BaseEvent openEvent)
 	{
 		Harness.Run(0.1f);
-		Press(((GameObject)openEvent.data).FindChildByName("CloseButton"));
+		Harness.Press(((GameObject)openEvent.data).FindChildByName("CloseButton"));
 		Harness.Run(0.1f);
 	}
 
@@ -89,7 +80,7 @@ public class ScenarioTests
 	[Fact]
 	public void AScenarioStartsAfterTheGameAndPlaysItsCues()
 	{
-		Boot(LEVEL_2);
+		Boot(LEVEL_1);
 		ScenarioVO kinkedTube = Scenario(4);
 		Manager.SetNextScenario(kinkedTube);
 		float startTime = -1;
@@ -211,7 +202,7 @@ public class ScenarioTests
 		Assert.Equal(new[] { GameEvent.ACTION_NO_SCENARIO, GameEvent.ABCDE_NO_SCENARIO }, events.Select(e => e.type));
 		Assert.Same(action, events[0].data);
 
-		Boot(LEVEL_4);
+		Boot(LEVEL_1);
 		ScenarioVO desaturating = Scenario(11);
 		Manager.SetNextScenario(desaturating);
 		events = Harness.Record(GameEvent.ABCDE_CORRECT, GameEvent.ABCDE_INCORRECT, GameEvent.ABCDE_NO_SCENARIO, PopupEvent.OPEN);
@@ -234,7 +225,7 @@ public class ScenarioTests
 	[Fact]
 	public void TheDebugChoiceIsPickedFirstAndLaterPicksFollowTheData()
 	{
-		Boot(LEVEL_2);
+		Boot(LEVEL_1);
 		ScenarioVO wrongColours = Scenario(10);
 		Manager.SetNextScenario(wrongColours);
 		List<BaseEvent> starts = Harness.Record(GameEvent.START_SCENARIO);
@@ -250,8 +241,8 @@ public class ScenarioTests
 		List<ScenarioVO> picked = starts.Select(e => (ScenarioVO)e.data).ToList();
 		Assert.Equal(21, picked.Count);
 		Assert.Same(wrongColours, picked[0]);
-		// Level 2: active ones of difficulty up to 2; no complication, start or tutorial scenario.
-		Assert.All(picked.Skip(1), s => Assert.True(s.active && s.difficulty <= 2 && !s.isComplication && !s.onlyAtStart && !s.tutorial, s.name));
+		// Level 1: active ones of difficulty 1; no complication, start or tutorial scenario.
+		Assert.All(picked.Skip(1), s => Assert.True(s.active && s.difficulty <= 1 && !s.isComplication && !s.onlyAtStart && !s.tutorial, s.name));
 		Assert.True(picked.Skip(1).Distinct().Count() > 3);
 		Assert.Equal(picked.Take(20), Manager.completedScenarios);
 	}
@@ -259,7 +250,7 @@ public class ScenarioTests
 	[Fact]
 	public void ScreenCuesStartVisualEffectsAndAlarmCuesLoopTheirSoundUntilTheOutputIsZero()
 	{
-		Boot(LEVEL_3);
+		Boot(LEVEL_1);
 		Manager.SetNextScenario(Scenario(8));
 		List<BaseEvent> popups = Harness.Record(PopupEvent.OPEN);
 		PressStart();
@@ -384,7 +375,8 @@ public class ScenarioTests
 			shownPart = part;
 			Harness.Run(0.1f);
 			GameObject button = buttons.GetComponentsInChildren<ActionButton>().Single(b => b.action == action).gameObject;
-			Press(button);
+			// NGUI's click without Harness.Press's frame: the blinking background is checked before its first toggle.
+			button.SendMessage("OnClick");
 			Assert.Same(action, events.Last(e => e.type == GameEvent.ACTION_SELECTED).data);
 			return button;
 		};

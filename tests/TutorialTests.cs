@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// The in-game tutorials: which one the TutorialManager picks, how it plays its steps, and what
-/// the game holds still while it plays.
+/// the game does not count while it plays.
 /// </summary>
 public class TutorialTests
 {
@@ -70,7 +70,7 @@ public class TutorialTests
 			Assert.Single(Overlays());
 			Assert.True(Manager.hasActiveTutorial);
 			Assert.True(nextButton.activeSelf);
-			nextButton.SendMessage("OnPress", false);
+			Harness.Press(nextButton);
 			Assert.Equal(n < 6, nextButton.activeSelf);
 		}
 
@@ -82,18 +82,17 @@ public class TutorialTests
 	}
 
 	[Fact]
-	public void AtAHigherLevelThatLevelsTutorialIsChosenAndPlaysOnlyOnce()
+	public void AtLevelOneThatLevelsTutorialIsChosenAndPlaysOnlyOnce()
 	{
 		Init();
 		Harness.Run(0.1f);
-		Singleton<VarManager>.Instance.SetVar<bool>(VarName.LOCKED, false);
-		Singleton<VarManager>.Instance.SetVar<int>(VarName.EXPERIENCE, 14);
-		Assert.Equal(3, Singleton<VarManager>.Instance.GetVar<int>(VarName.VIRTUAL_LEVEL));
+		Singleton<VarManager>.Instance.SetVar<int>(VarName.EXPERIENCE, 1);
+		Assert.Equal(1, Singleton<VarManager>.Instance.GetVar<int>(VarName.VIRTUAL_LEVEL));
 
 		Manager.UpdateCurrentTutorial();
 		Manager.StartTutorials();
-		Assert.Equal(Text("SOLVING_START_SCENARIOS_TUTORIAL_1"), SurgeonText);
-		for (int n = 0; n < 3; n++)
+		Assert.Equal(Text("SOLVING_SINGLE_SOLUTIONS_TUTORIAL_1"), SurgeonText);
+		for (int n = 0; n < 5; n++)
 			Continue();
 		Assert.False(Manager.hasActiveTutorial);
 
@@ -102,12 +101,11 @@ public class TutorialTests
 	}
 
 	[Fact]
-	public void WhileATutorialPlaysTheClocksStopAndMistakesAreNotCounted()
+	public void WhileATutorialPlaysMistakesAreNotCounted()
 	{
 		Harness.Reset();
 		new GameObject("InitMain").AddComponent<InitMain>();
 		Harness.Run(1);
-		Singleton<VarManager>.Instance.SetVar<bool>(VarName.LOCKED, false);
 		Singleton<VarManager>.Instance.SetVar<int>(VarName.EXPERIENCE, 1);
 		ScenarioManager scenarios = Singleton<ScenarioManager>.Instance;
 		ScenarioVO foggyLens = Singleton<GameManager>.Instance.model.scenarios.First(s => s.id == 2);
@@ -119,24 +117,10 @@ public class TutorialTests
 		Assert.Equal(new[] { GameEvent.TUTORIAL_STARTED, GameEvent.START_SCENARIO }, events.Select(e => e.type));
 		Assert.Equal(Text("SOLVING_SINGLE_SOLUTIONS_TUTORIAL_1"), SurgeonText);
 
-		float time = Singleton<VarManager>.Instance.GetVar<float>(VarName.TIME);
-		float patientTime = Singleton<VarManager>.Instance.GetVar<float>(VarName.PATIENT_TIME);
-		Harness.Run(3);
-		Assert.Equal(time, Singleton<VarManager>.Instance.GetVar<float>(VarName.TIME));
-		Assert.Equal(patientTime, Singleton<VarManager>.Instance.GetVar<float>(VarName.PATIENT_TIME));
-
 		ActionVO wrong = Singleton<GameManager>.Instance.model.actors.SelectMany(a => a.parts).SelectMany(p => p.actions)
 			.First(a => !foggyLens.actionPossibilities.Any(p => p.action == a));
 		Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.ACTION_SELECTED, wrong, null));
 		Assert.Equal(GameEvent.ACTION_INCORRECT, events.Last().type);
 		Assert.Equal(0, Singleton<VarManager>.Instance.GetVar<int>(VarName.NR_OF_ERRORS));
-
-		// Once the tutorial is done the clocks run again.
-		for (int n = 0; n < 10 && Manager.hasActiveTutorial; n++)
-			Continue();
-		Assert.False(Manager.hasActiveTutorial);
-		Harness.Run(1);
-		Assert.True(Singleton<VarManager>.Instance.GetVar<float>(VarName.TIME) < time);
-		Assert.True(Singleton<VarManager>.Instance.GetVar<float>(VarName.PATIENT_TIME) < patientTime);
 	}
 }

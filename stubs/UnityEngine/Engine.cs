@@ -65,9 +65,10 @@ namespace UnityEngine
 		/// <summary>Destroys every object, restarts the clock and forgets the loaded level.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in _objects.ToList())
-				DestroyNow(go);
-			_objects.Clear();
+			// An OnDestroy may make an object (a singleton asked for again): it goes too.
+			while (_objects.Count > 0)
+				foreach (GameObject go in _objects.ToList())
+					DestroyNow(go);
 			_coroutines.Clear();
 			_toDestroy.Clear();
 			Resources.Clear();
@@ -391,16 +392,17 @@ namespace UnityEngine
 			var go = new GameObject(name, asset, true);
 			if (parent != null)
 				go.transform.SetParent(parent);
-			Type script = FindType(name);
-			if (script != null && typeof(MonoBehaviour).IsAssignableFrom(script) && !script.IsAbstract && !script.ContainsGenericParameters)
-				go.AddComponent(script);
-			return go;
+			return WithScript(go);
 		}
 
 		internal static GameObject MakePrefab(string name)
 		{
-			var go = new GameObject(name, true, true);
-			Type script = FindType(name);
+			return WithScript(new GameObject(name, true, true));
+		}
+
+		static GameObject WithScript(GameObject go)
+		{
+			Type script = FindType(go.name);
 			if (script != null && typeof(MonoBehaviour).IsAssignableFrom(script) && !script.IsAbstract && !script.ContainsGenericParameters)
 				go.AddComponent(script);
 			return go;

@@ -17,7 +17,7 @@ public class iTween : MonoBehaviour
 	bool _started;
 	bool _stopped;
 
-	// ValueTo: float, Vector3 or Color end points.
+	// ValueTo: float end points.
 	object _from;
 	object _to;
 	// MoveTo / ScaleTo / RotateTo.
@@ -26,8 +26,7 @@ public class iTween : MonoBehaviour
 	bool _isLocal;
 	// AudioTo.
 	AudioSource _audioSource;
-	float _fromVolume, _toVolume, _fromPitch, _toPitch;
-	bool _tweenPitch;
+	float _fromVolume, _toVolume;
 
 	public static Hashtable Hash(params object[] args)
 	{
@@ -149,12 +148,6 @@ public class iTween : MonoBehaviour
 					return;
 				_fromVolume = _audioSource.volume;
 				_toVolume = _args.Contains("volume") ? ToFloat(_args["volume"]) : _fromVolume;
-				_tweenPitch = _args.Contains("pitch");
-				if (_tweenPitch)
-				{
-					_fromPitch = _audioSource.pitch;
-					_toPitch = ToFloat(_args["pitch"]);
-				}
 				break;
 		}
 	}
@@ -181,11 +174,7 @@ public class iTween : MonoBehaviour
 				break;
 			case "audio":
 				if (_audioSource != null)
-				{
 					_audioSource.volume = _fromVolume + (_toVolume - _fromVolume) * percentage;
-					if (_tweenPitch)
-						_audioSource.pitch = _fromPitch + (_toPitch - _fromPitch) * percentage;
-				}
 				break;
 		}
 		Callback("onupdate");
@@ -193,10 +182,6 @@ public class iTween : MonoBehaviour
 
 	object CurrentValue(float percentage)
 	{
-		if (_from is Vector3 || _to is Vector3)
-			return Vector3.Lerp(_from is Vector3 ? (Vector3)_from : Vector3.zero, _to is Vector3 ? (Vector3)_to : Vector3.zero, percentage);
-		if (_from is Color || _to is Color)
-			return Color.Lerp(_from is Color ? (Color)_from : Color.clear, _to is Color ? (Color)_to : Color.clear, percentage);
 		float from = _from == null ? 0 : ToFloat(_from);
 		float to = _to == null ? from : ToFloat(_to);
 		return from + (to - from) * percentage;

@@ -1,4 +1,4 @@
-// Stand-in for the 2D Toolkit plug-in: a sprite animator whose clips are placeholders of a few frames, played over the engine's frames.
+// Stand-in for the 2D Toolkit plug-in: a sprite animator whose clips are placeholders of a few frames without frame events, played over the engine's frames.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -32,7 +32,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	readonly List<tk2dSpriteAnimationClip> _clips = new List<tk2dSpriteAnimationClip>();
 	tk2dSpriteAnimationClip _playing;
 	float _clipTime;
-	int _frame;
 
 	/// <summary>The clip of that name; the real clip library is not here, so a placeholder clip is made for a new name.</summary>
 	public tk2dSpriteAnimationClip GetClipByName(string name)
@@ -55,7 +54,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	{
 		_playing = GetClipByName(name);
 		_clipTime = 0;
-		_frame = -1;
 	}
 
 	void Update()
@@ -64,14 +62,7 @@ public class tk2dSpriteAnimator : MonoBehaviour
 			return;
 		tk2dSpriteAnimationClip clip = _playing;
 		_clipTime += Time.deltaTime;
-		int frame = Math.Min((int)(_clipTime * clip.fps), clip.frames.Length - 1);
-		while (_frame < frame && _playing == clip)
-		{
-			_frame++;
-			if (AnimationEventTriggered != null && !string.IsNullOrEmpty(clip.frames[_frame].eventInfo))
-				AnimationEventTriggered(this, clip, _frame);
-		}
-		if (_playing == clip && _clipTime >= clip.frames.Length / clip.fps)
+		if (_clipTime >= clip.frames.Length / clip.fps)
 		{
 			_playing = null;
 			if (AnimationCompleted != null)

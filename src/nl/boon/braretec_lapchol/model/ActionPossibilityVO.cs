@@ -7,7 +7,7 @@ public class ActionPossibilityVO : BaseVO
 	public int relevance = 1;
 	
 	public ActionPossibilityVO(){
-		// The explicit type string names this class's namespace, not the folder it sits in.
+		// The explicit type string keeps the server's full class name; JsonUtil uses its last part.
 		_explicitType = "nl.boon.braretec_lapchol.model.ActionPossibilityVO";
 	}
 }
