@@ -309,9 +309,9 @@ public class Grid
 		{
 			block.MoveDone -= handleRemoveDone;
 			deleteBlock(block);
-			// A block that has been moved away still holds its grid coordinates, so its old cell
-			// is the one cleared.
-			grid[(int)block.x,(int)block.y] = null;
+			// The block now stands levelHeight cells below the board, so the cell it came from is
+			// the one cleared.
+			grid[(int)block.x,(int)block.y + levelHeight] = null;
 			
 			movingBlocks--;
 			

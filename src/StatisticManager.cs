@@ -131,6 +131,8 @@ public class StatisticManager : Singleton<StatisticManager>
 		_session = new StatisticSessionVO();
 		_session.startTime = DateTime.UtcNow;
 		_session.versionNumber = Singleton<SettingsManager>.Instance.versionNumber;
+		// The level played: END_GAME comes after the score screen has added the experience.
+		_session.currentLevel = Singleton<VarManager>.Instance.GetVar<int>(VarName.LEVEL);
 		_sessionStartTime = Time.time;
 	}
 
@@ -176,7 +178,6 @@ public class StatisticManager : Singleton<StatisticManager>
 		session.timePlayed = Mathf.RoundToInt(Time.time - _sessionStartTime);
 		session.endType = evt.type;
 		session.score = Singleton<VarManager>.Instance.GetVar<int>(VarName.SCORE);
-		session.currentLevel = Singleton<VarManager>.Instance.GetVar<int>(VarName.LEVEL);
 
 		Singleton<StatisticsService>.Instance.RegisterSession(session);
 	}

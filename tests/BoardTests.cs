@@ -8,8 +8,9 @@ using Xunit;
 /// </summary>
 public class BoardTests
 {
-	/// <summary>The game level as GameStateController sets it up, with the board filled.</summary>
-	static Game StartBoard()
+	/// <summary>The game level as GameStateController sets it up, with the board filled (first with
+	/// the given types, [row from the top, column], if any).</summary>
+	static Game StartBoard(int[,] startGrid = null)
 	{
 		Harness.Reset(3);
 		Singleton<LanguageManager>.Instance.LoadLanguage("en");
@@ -23,7 +24,9 @@ public class BoardTests
 		Singleton<ScoreManager>.Instance.Init();
 		Singleton<MultiplierManager>.Instance.Init();
 		Harness.Run(0.1f);
+		game.grid.startGrid = startGrid;
 		game.StartGame();
+		game.grid.startGrid = null;
 		Harness.Run(2);
 		Assert.True(game.allowDelete);
 		return game;
@@ -63,6 +66,20 @@ public class BoardTests
 						return (grid.getBlock(x, y), grid.getBlock(nx, ny));
 				}
 		throw new System.Exception("no such swap on this board");
+	}
+
+	[Fact]
+	public void ABoardWithNoPossibleMoveIsPurgedAndFilledAgain()
+	{
+		var noMove = new int[7, 7];
+		for (int row = 0; row < 7; row++)
+			for (int x = 0; x < 7; x++)
+				noMove[row, x] = (x + 2 * (6 - row)) % 5;
+
+		Game game = StartBoard(noMove);
+
+		Assert.Equal(49, GameObject.Find("BlockContainer").GetComponentsInChildren<Block>().Length);
+		FindSwap(game.grid, true);
 	}
 
 	[Fact]

@@ -14,13 +14,12 @@ public class StatisticTests
 {
 	static string SaveFile { get { return Application.persistentDataPath + "/statistic_sessions.gs"; } }
 
-	/// <summary>Boots the game like the player, pointed at this endpoint, at level 1.</summary>
+	/// <summary>Boots the game like the player, pointed at this endpoint, at level 0: its first game levels up.</summary>
 	static void Boot(string endpoint)
 	{
 		Singleton<SettingsManager>.Instance.endpoint = endpoint;
 		new GameObject("InitMain").AddComponent<InitMain>();
 		Harness.Run(1);
-		Singleton<VarManager>.Instance.SetVar<int>(VarName.EXPERIENCE, 1);
 		Singleton<VarManager>.Instance.SetVar<bool>(VarName.DEBUG_MODE, true);
 	}
 
@@ -68,7 +67,8 @@ public class StatisticTests
 		Assert.True(JsonNode.DeepEquals(JsonNode.Parse(Assert.Single(saved)), Assert.Single(JsonNode.Parse(server.sessions).AsArray())));
 		// The statistic VOs have no parameterless constructor for JsonUtil.FromJson: read as JSON.
 		var session = (Hashtable)((ArrayList)MiniJSON.jsonDecode(server.sessions))[0];
-		Assert.Equal((GameEvent.END_GAME, "1.1", 5000.0, 1.0), ((string)session["endType"], (string)session["versionNumber"], (double)session["score"], (double)session["currentLevel"]));
+		Assert.Equal((GameEvent.END_GAME, "1.1", 5000.0, 0.0), ((string)session["endType"], (string)session["versionNumber"], (double)session["score"], (double)session["currentLevel"]));
+		Assert.Equal(1, Singleton<VarManager>.Instance.GetVar<int>(VarName.LEVEL));
 		Assert.InRange((double)session["timePlayed"], 1, 10);
 		List<Hashtable> statistics = ((ArrayList)session["statistics"]).Cast<Hashtable>().ToList();
 		List<string> types = statistics.Select(s => (string)s["type"]).ToList();
