@@ -212,7 +212,6 @@ namespace UnityEngine
 			switch (wait)
 			{
 				case AsyncOperation op: return !op.isDone;
-				case WWW www: return !www.isDone;
 				case Coroutine other: return !other.done;
 				default: return false;
 			}

@@ -4,20 +4,18 @@
 // constructor returns, so a coroutine waiting on it goes on at its next frame.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net.Http;
-using System.Threading.Tasks;
 
 namespace UnityEngine
 {
 	public sealed class WWW : IDisposable
 	{
 		static readonly HttpClient _client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-		volatile bool _done;
 
 		public string text { get; private set; } = "";
 		public string error { get; private set; }
 		public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
-		public bool isDone { get { return _done; } }
 
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
@@ -27,14 +25,9 @@ namespace UnityEngine
 			foreach (KeyValuePair<string, string> h in headers)
 				if (!request.Headers.TryAddWithoutValidation(h.Key, h.Value) && request.Content != null)
 					request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
-			Task.Run(() => Send(request)).Wait();
-		}
-
-		async Task Send(HttpRequestMessage request)
-		{
 			try
 			{
-				using (HttpResponseMessage response = await _client.SendAsync(request))
+				using (HttpResponseMessage response = _client.Send(request))
 				{
 					var result = new Dictionary<string, string>();
 					result["STATUS"] = "HTTP/" + response.Version.ToString(2) + " " + (int)response.StatusCode + " " + response.ReasonPhrase;
@@ -42,7 +35,7 @@ namespace UnityEngine
 						result[h.Key.ToUpper()] = string.Join(", ", h.Value);
 					foreach (var h in response.Content.Headers)
 						result[h.Key.ToUpper()] = string.Join(", ", h.Value);
-					text = await response.Content.ReadAsStringAsync();
+					text = new StreamReader(response.Content.ReadAsStream()).ReadToEnd();
 					if (!response.IsSuccessStatusCode)
 						error = (int)response.StatusCode + " " + response.ReasonPhrase;
 					responseHeaders = result;
@@ -52,7 +45,6 @@ namespace UnityEngine
 			{
 				error = e.Message;
 			}
-			_done = true;
 		}
 
 		public void Dispose() { }
