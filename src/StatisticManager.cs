@@ -20,6 +20,9 @@ public class StatisticManager : Singleton<StatisticManager>
 	Dictionary<string, Func<BaseEvent, StatisticVO>> _statisticByEvent = new Dictionary<string, Func<BaseEvent, StatisticVO>>();
 	StatisticSessionVO _session;
 	float _sessionStartTime;
+	// A game-over session waits for the board's last collapse, whose matches still score.
+	StatisticSessionVO _gameOverSession;
+	Game _collapsingGame;
 
 	//=============================================================================
 	// Public Functions
@@ -177,8 +180,36 @@ public class StatisticManager : Singleton<StatisticManager>
 		session.endTime = DateTime.UtcNow;
 		session.timePlayed = Mathf.RoundToInt(Time.time - _sessionStartTime);
 		session.endType = evt.type;
-		session.score = Singleton<VarManager>.Instance.GetVar<int>(VarName.SCORE);
 
+		Game game = FindObjectOfType<Game>();
+		if(evt.type == GameEvent.GAME_OVER && game != null && game.busy)
+		{
+			_gameOverSession = session;
+			_collapsingGame = game;
+			game.collapseDone += _HandleGameOverCollapseDone;
+			return;
+		}
+
+		_RegisterSession(session);
+	}
+
+	void _HandleGameOverCollapseDone()
+	{
+		_collapsingGame.collapseDone -= _HandleGameOverCollapseDone;
+		_RegisterSession(_gameOverSession);
+	}
+
+	// A game that quits during that collapse keeps its session.
+	void OnApplicationQuit()
+	{
+		if(_gameOverSession != null)
+			_RegisterSession(_gameOverSession);
+	}
+
+	void _RegisterSession(StatisticSessionVO session)
+	{
+		_gameOverSession = null;
+		session.score = Singleton<VarManager>.Instance.GetVar<int>(VarName.SCORE);
 		Singleton<StatisticsService>.Instance.RegisterSession(session);
 	}
 }

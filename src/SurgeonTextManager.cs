@@ -31,6 +31,7 @@ public class SurgeonTextManager : Singleton<SurgeonTextManager> {
 		if( _surgeonSpeechMap != null ) {
 			_surgeonSpeechMap.Clear();
             Singleton<VarManager>.Instance.SetVar(VarName.SURGEON_TEXT, string.Empty);
+            _surgeonText = string.Empty;
 		}
 	}
 

@@ -51,7 +51,7 @@ public class BoardTests
 	}
 
 	/// <summary>The first block and its right or upper neighbour whose swap does or does not make a match.</summary>
-	static (Block, Block) FindSwap(Grid grid, bool match)
+	internal static (Block, Block) FindSwap(Grid grid, bool match)
 	{
 		int[,] t = Types(grid);
 		for (int x = 0; x < grid.levelWidth; x++)

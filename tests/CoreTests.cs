@@ -175,5 +175,10 @@ public class CoreTests
 
 		events.DispatchEvent(new SurgeonSpeechEvent("SURGEON_SPEECH", SurgeonTextManager.PRIORITY_PAUSE, ""));
 		Assert.Equal("cue", Singleton<VarManager>.Instance.GetVar<string>(VarName.SURGEON_TEXT));
+
+		// After a reset the same text is shown again.
+		Singleton<SurgeonTextManager>.Instance.Reset();
+		events.DispatchEvent(new SurgeonSpeechEvent("SURGEON_SPEECH", SurgeonTextManager.PRIORITY_CUE, "cue"));
+		Assert.Equal("cue", Singleton<VarManager>.Instance.GetVar<string>(VarName.SURGEON_TEXT));
 	}
 }

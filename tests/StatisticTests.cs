@@ -80,6 +80,28 @@ public class StatisticTests
 	}
 
 	[Fact]
+	public void AGameOverSessionHoldsThePointsOfTheCollapseThatWasStillRunning()
+	{
+		Harness.Reset();
+		using var server = new ServerProcess();
+		Boot(server.url);
+		Press(GameObject.Find("StartGameButton"));
+		Harness.Run(2);
+		var (first, second) = BoardTests.FindSwap(Object.FindObjectOfType<Game>().grid, true);
+
+		Harness.Press(first.gameObject);
+		Harness.Press(second.gameObject);
+		Singleton<VarManager>.Instance.SetVar<float>(VarName.PATIENT_TIME, 0.001f);
+		Harness.Run(3);
+		ServerProcess.Await(() => File.ReadAllLines(SaveFile).Length == 0);
+
+		var session = (Hashtable)((ArrayList)MiniJSON.jsonDecode(server.sessions))[0];
+		Assert.Equal(GameEvent.GAME_OVER, session["endType"]);
+		Assert.InRange(Singleton<VarManager>.Instance.GetVar<int>(VarName.SCORE), 100, 10000);
+		Assert.Equal(Singleton<VarManager>.Instance.GetVar<int>(VarName.SCORE), (double)session["score"]);
+	}
+
+	[Fact]
 	public void ASessionNotPostedStaysSavedAndIsPostedOnTheNextStart()
 	{
 		string data = Harness.Reset();
