@@ -41,16 +41,18 @@ static class Program
 			switch (words[0])
 			{
 				case "wait":
-					Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+					if (Takes(words, "wait SECONDS", 1))
+						Engine.Run(Number(words[1]));
 					break;
 				case "press":
-					Press(Target(string.Join(" ", words.Skip(1))));
+					if (Takes(words, "press PATH-or-#id"))
+						Press(Target(string.Join(" ", words.Skip(1))));
 					break;
 				case "drag":
-					GameObject dragged = Target(words[1]);
+					GameObject dragged = Takes(words, "drag #id DX DY", 2, 3) ? Target(words[1]) : null;
 					if (dragged != null)
 					{
-						var delta = new Vector2(float.Parse(words[2], CultureInfo.InvariantCulture), float.Parse(words[3], CultureInfo.InvariantCulture));
+						var delta = new Vector2(Number(words[2]), Number(words[3]));
 						dragged.SendMessage("OnMouseDown");
 						dragged.SendMessage("OnDrag", delta);
 						FingerGestures.FireDrag(dragged, delta);
@@ -58,15 +60,17 @@ static class Program
 					}
 					break;
 				case "type":
-					GameObject field = Target(words[1]);
+					GameObject field = Takes(words, "type PATH TEXT") ? Target(words[1]) : null;
 					if (field != null)
 						field.GetComponent<UIInput>().value = line.Trim().Substring(words[0].Length + 1 + words[1].Length).TrimStart();
 					break;
 				case "send":
-					Send(words[1], words.Length > 2 ? words[2] : null);
+					if (Takes(words, "send EVENT [ACTOR]"))
+						Send(words[1], words.Length > 2 ? words[2] : null);
 					break;
 				case "var":
-					Console.WriteLine(Singleton<VarManager>.Instance.HasVar(words[1]) ? words[1] + " = " + Singleton<VarManager>.Instance.GetVarString(words[1]) : "no var " + words[1]);
+					if (Takes(words, "var NAME"))
+						Console.WriteLine(Singleton<VarManager>.Instance.HasVar(words[1]) ? words[1] + " = " + Singleton<VarManager>.Instance.GetVarString(words[1]) : "no var " + words[1]);
 					break;
 				case "show":
 					foreach (GameObject root in Engine.RootObjects())
@@ -86,15 +90,37 @@ static class Program
 		return 0;
 	}
 
-	/// <summary>An object by #id from show, or by name or path.</summary>
+	/// <summary>Whether the command has the arguments its usage names, those at the given places
+	/// numbers; if not, it prints the usage.</summary>
+	static bool Takes(string[] words, string usage, params int[] numbers)
+	{
+		int needed = usage.Split(' ').Count(w => !w.StartsWith("["));
+		if (words.Length >= needed && numbers.All(i => float.IsFinite(Number(words[i]))))
+			return true;
+		Console.WriteLine("usage: " + usage);
+		return false;
+	}
+
+	static float Number(string word)
+	{
+		return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out float number) ? number : float.NaN;
+	}
+
+	/// <summary>An active object by #id from show, or by name or path. A user can't reach a hidden one.</summary>
 	static GameObject Target(string path)
 	{
+		GameObject found;
 		if (!path.StartsWith("#"))
-			return GameObject.Find(path);
-		int id = int.Parse(path.Substring(1));
-		GameObject found = _ids.FirstOrDefault(kv => kv.Value == id && kv.Key != null).Key;
+			found = GameObject.Find(path);
+		else
+			found = _ids.FirstOrDefault(kv => path == "#" + kv.Value && kv.Key != null).Key;
 		if (found == null)
 			Console.WriteLine("no object " + path);
+		else if (!found.activeInHierarchy)
+		{
+			Console.WriteLine(path + " is hidden");
+			return null;
+		}
 		return found;
 	}
 
@@ -128,6 +154,11 @@ static class Program
 	/// <summary>What a scene's UIEventButton sends, or with an actor, what the tower's ActorButton sends.</summary>
 	static void Send(string type, string actor)
 	{
+		if (Singleton<PopupManager>.Instance.openPopupCount > 0)
+		{
+			Console.WriteLine("a popup covers it");
+			return;
+		}
 		if (actor == null && GameEvent.AVAILABLE_VALUES.Contains(type))
 			Singleton<EventManager>.Instance.DispatchEvent(new BaseEvent(type));
 		else if (type == GameEvent.SHOW_TOWER_ACTOR && actor != null && ActorNames.actorIdsByName.ContainsKey(actor))
