@@ -136,14 +136,8 @@ static class Program
 			Console.WriteLine("the button is disabled");
 			return;
 		}
-		Transform layer = target.transform;
-		while (layer != null && layer.gameObject.name != "PopupLayer")
-			layer = layer.parent;
-		if (Singleton<PopupManager>.Instance.openPopupCount > 0 && layer == null)
-		{
-			Console.WriteLine("a popup covers it");
+		if (Covered(target.transform))
 			return;
-		}
 		target.SendMessage("OnPress", true);
 		target.SendMessage("OnPress", false);
 		target.SendMessage("OnClick");
@@ -151,14 +145,23 @@ static class Program
 		Engine.Step(Frame);
 	}
 
+	/// <summary>Whether the modal layer of an open popup covers the object (a scene button when
+	/// null): it covers everything outside the popup layer.</summary>
+	static bool Covered(Transform target)
+	{
+		while (target != null && target.gameObject.name != "PopupLayer")
+			target = target.parent;
+		if (Singleton<PopupManager>.Instance.openPopupCount == 0 || target != null)
+			return false;
+		Console.WriteLine("a popup covers it");
+		return true;
+	}
+
 	/// <summary>What a scene's UIEventButton sends, or with an actor, what the tower's ActorButton sends.</summary>
 	static void Send(string type, string actor)
 	{
-		if (Singleton<PopupManager>.Instance.openPopupCount > 0)
-		{
-			Console.WriteLine("a popup covers it");
+		if (Covered(null))
 			return;
-		}
 		if (actor == null && GameEvent.AVAILABLE_VALUES.Contains(type))
 			Singleton<EventManager>.Instance.DispatchEvent(new BaseEvent(type));
 		else if (type == GameEvent.SHOW_TOWER_ACTOR && actor != null && ActorNames.actorIdsByName.ContainsKey(actor))
