@@ -181,8 +181,8 @@ public class StatisticManager : Singleton<StatisticManager>
 		session.timePlayed = Mathf.RoundToInt(Time.time - _sessionStartTime);
 		session.endType = evt.type;
 
-		Game game = FindObjectOfType<Game>();
-		if(evt.type == GameEvent.GAME_OVER && game != null && game.busy)
+		Game game = evt.type == GameEvent.GAME_OVER ? FindObjectOfType<Game>() : null;
+		if(game != null && game.busy)
 		{
 			_gameOverSession = session;
 			_collapsingGame = game;
