@@ -27,7 +27,7 @@ public class AbstractCommand : ICommand {
 				tempObj.name = "_AbstractCommandCoroutineHelper";
 				// One helper is shared by every command, is created on first use, and survives
 				// scene loads.
-				_coroutineHelper = (MonoBehaviour) tempObj.AddComponent(typeof(MonoBehaviour));
+				_coroutineHelper = (MonoBehaviour) tempObj.AddComponent(typeof(CoroutineHelper));
 				GameObject.DontDestroyOnLoad(tempObj);
 			}
 

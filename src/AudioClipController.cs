@@ -44,9 +44,17 @@ public class AudioClipController : MonoBehaviour {
 	private void _Complete() {
 		if (Completed != null) {
 			Completed(this);
+			Completed = null;
 		}
 
 		Destroy(gameObject);
+	}
+
+	// A clip destroyed before it ended, such as a stopped loop, completes as it goes.
+	private void OnDestroy() {
+		if (Completed != null) {
+			Completed(this);
+		}
 	}
 
 	public event System.Action<AudioClipController> Completed;

@@ -34,8 +34,8 @@ public class AudioData : DataItem {
 			audioSource.PlayDelayed(delay);
 			audioSource.volume = _volume * volume;
 			AudioClipController audioClipController = audioGameObject.AddComponent<AudioClipController>() as AudioClipController;
-			// The count is decremented only through Completed. A clip destroyed without completing
-			// keeps its slot counted.
+			// The count is decremented through Completed, which a clip also raises when it is
+			// destroyed before it ends.
 			audioClipController.Completed += _OnClipCompleted;
 
 			_clipsPlaying++;

@@ -89,8 +89,8 @@ public class AudioEffectManager : Singleton<AudioEffectManager>
 		{
 			foreach(EventStruct eventStruct in eventStructs)
 			{
-				// Data is compared by reference, so boxed values or unequal instances never match.
-				if(eventStruct.eventData != null && eventStruct.eventData != evt.data)
+				// Data is compared by value, so a boxed value matches an equal one.
+				if(eventStruct.eventData != null && !eventStruct.eventData.Equals(evt.data))
 				{
 					continue;
 				}

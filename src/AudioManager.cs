@@ -110,7 +110,9 @@ public class AudioManager : Singleton<AudioManager> {
 
 	public void PauseAllLoopingSounds() {
 		foreach (var clip in _loopingAudioClips.Values) {
-			clip.Pause();
+			if (clip != null) {
+				clip.Pause();
+			}
 		}
 	}
 
@@ -120,7 +122,9 @@ public class AudioManager : Singleton<AudioManager> {
 		}
 
 		foreach (var clip in _loopingAudioClips.Values) {
-			clip.Resume();
+			if (clip != null) {
+				clip.Resume();
+			}
 		}
 	}
 

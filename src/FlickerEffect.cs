@@ -21,5 +21,6 @@ public class FlickerEffect : VisualEffect {
 	
 	public override void StopEffect() {		
 		Destroy(_flickerLayer);
+		Destroy(_flickerLayerPlaneMaterial);
 	}
 }

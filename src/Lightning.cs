@@ -40,9 +40,9 @@ public class Lightning : MonoBehaviour  {
 
 		for (int i = 1; i < segments-1; i++) {
 			
-			// Inner points sit at i/segments along the line and then jitter by up to ±range in x
+			// Inner points sit at i/(segments-1) along the line and then jitter by up to ±range in x
 			// and y every frame. The end points stay fixed.
-			Vector3 innerpoint = Vector3.Lerp(start, end, (float)i/(float)segments);
+			Vector3 innerpoint = Vector3.Lerp(start, end, (float)i/(float)(segments-1));
 		
 			innerpoint.x = innerpoint.x + Random.Range(-range, range);
 			innerpoint.y = innerpoint.y + Random.Range(-range, range);

@@ -38,7 +38,7 @@ public class RestCommand : AbstractCommand
 	protected virtual void _ModifyHeaders (Dictionary<string, string> headers)
 	{
 		// Dictionary.Add throws if a subclass already added this key in _ModifyClient.
-		headers.Add ("Accept-Encoding", "application/json");
+		headers.Add ("Accept", "application/json");
 	}
 
 	protected virtual void _ModifyClient (RestClient client)

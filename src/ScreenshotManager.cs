@@ -63,6 +63,7 @@ public class ScreenshotManager : Singleton<ScreenshotManager> {
         yield return new WaitForEndOfFrame();
         _CheckCaptureArea();
         UpdateCaptureCameras();
+        Destroy(_screenshot);
         _screenshot = new Texture2D ((int)captureArea.width, (int)captureArea.height);
         RenderTexture rt = new RenderTexture ((int)captureArea.width, (int)captureArea.height, 24);
         foreach (Camera cam in _captureCameras) {
@@ -74,6 +75,7 @@ public class ScreenshotManager : Singleton<ScreenshotManager> {
         _screenshot.ReadPixels(captureArea, 0, 0);
         _screenshot.Apply();
         RenderTexture.active = null;
+        Destroy(rt);
 
         byte[] bytes = _screenshot.EncodeToPNG ();
         File.WriteAllBytes (filePath, bytes);

@@ -71,7 +71,7 @@ public class WsseToken
 	
 	private string generateTimestamp() 
 	{
-		return DateTime.UtcNow.ToString(dateFormat);
+		return DateTime.UtcNow.ToString(dateFormat, System.Globalization.CultureInfo.InvariantCulture);
 	}
 	
 	private string generateDigest() 

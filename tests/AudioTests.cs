@@ -40,6 +40,9 @@ public class AudioTests
 		music.volume = 0.8f;
 
 		AudioClipController beep = audio.PlayClip(AudioName.BEEP_MIN_1);
+		// The cut sound plays one at a time, so a loop of it is not started while it plays.
+		audio.PlayClip(AudioName.DIATHERMY_CUT);
+		Assert.Null(audio.PlayLoopingClip(AudioName.DIATHERMY_CUT));
 		AudioClipController talking = audio.PlayLoopingClip(AudioName.PEOPLE_TALKING);
 		Harness.Run(0.25f);
 		float fadingIn = Music().volume;
@@ -56,6 +59,13 @@ public class AudioTests
 		Assert.Empty(Effects());
 		Engine.Broadcast("OnApplicationFocus", true);
 		Assert.Equal(new[] { "sfx_people_talking" }, Effects().Select(s => s.clip.name));
+		// A stopped loop frees its place.
+		audio.StopLoopingClip(AudioName.DIATHERMY_CUT);
+		audio.PlayLoopingClip(AudioName.DIATHERMY_CUT);
+		audio.StopLoopingClip(AudioName.DIATHERMY_CUT);
+		Harness.Run(0.1f);
+		Assert.NotNull(audio.PlayLoopingClip(AudioName.DIATHERMY_CUT));
+		audio.StopLoopingClip(AudioName.DIATHERMY_CUT);
 
 		Singleton<VarManager>.Instance.SetVar(AudioManager.MUSIC_ON, false);
 		Singleton<VarManager>.Instance.SetVar(AudioManager.SFX_ON, false);
@@ -106,6 +116,23 @@ public class AudioTests
 
 		Assert.Equal(1, together);
 		Assert.Equal(new[] { "sfx_diathermie_cut2" }, Effects().Select(s => s.clip.name));
+	}
+
+	[Fact]
+	public void AnEffectFilteredByDataPlaysForEqualData()
+	{
+		Harness.Reset();
+		Singleton<AudioEffectManager>.Instance.RegisterEffect(GameEvent.SHOW_TOWER_ACTOR, new AudioEffectData<AudioEffect>(AudioName.BEEP_MIN_1), ActorNames.CAMERA);
+		StartAudio();
+		// The actor of a tapped button, read as text.
+		string actor = "SHOW_TOWER_ACTOR CAMERA".Split(' ')[1];
+
+		Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.SHOW_TOWER_ACTOR, ActorNames.INSUFFLATOR));
+		Harness.Run(0.1f);
+		Assert.Empty(Effects());
+		Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.SHOW_TOWER_ACTOR, actor));
+		Harness.Run(0.1f);
+		Assert.Equal(new[] { "sfx_beep3_min1" }, Effects().Select(s => s.clip.name));
 	}
 
 	[Fact]

@@ -65,7 +65,11 @@ public class RestTests
 		List<BaseEvent> requests = Harness.Record(RestClient.REQUEST);
 		List<BaseEvent> responses = Harness.Record(RestClient.RESPONSE);
 
-		Harness.Press(popup.transform.Find("SubmitButton").gameObject);
+		// A device whose clock shows hours and minutes apart with a dot.
+		var culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fi-FI");
+		try { Harness.Press(popup.transform.Find("SubmitButton").gameObject); }
+		finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
 		Assert.False(popup.transform.Find("SubmitButton").GetComponent<UIButton>().isEnabled);
 		ServerProcess.Await(() => responses.Count == 2);
 		Harness.Run(0.5f);
@@ -73,6 +77,7 @@ public class RestTests
 		var sent = requests.Select(e => (HttpRequestData)e.data).ToList();
 		Assert.Equal(new[] { server.url + "/security/salt", server.url + "/api/users/1" }, sent.Select(r => r.endpoint));
 		Assert.Contains("Username=\"doctor\"", sent[1].requestHeaders["X-WSSE"]);
+		Assert.Matches("Created=\"\\d{4}-\\d\\d-\\d\\dT\\d\\d:\\d\\d:\\d\\dZ\"", sent[1].requestHeaders["X-WSSE"]);
 		Assert.Equal(SystemInfo.deviceUniqueIdentifier, sent[1].requestHeaders["X-Device-UUID"]);
 		Assert.Contains("403", ((HttpRequestData)responses[1].data).responseHeaders[HttpHeaders.STATUS]);
 		Assert.Equal(Singleton<LanguageManager>.Instance.GetById("LOGIN_ERROR"), popup.transform.Find("ErrorMessage").GetComponent<UILabel>().text);
