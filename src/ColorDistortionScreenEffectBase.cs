@@ -6,6 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ColorDistortionScreenEffectBase : VisualEffect {
 	ArrayList _screenOverlays;
+	Texture2D _texture;
 	protected Color _color;
 
     public ColorDistortionScreenEffectBase() {
@@ -15,6 +16,7 @@ public class ColorDistortionScreenEffectBase : VisualEffect {
 		Texture2D tex = new Texture2D(1,1);
 		tex.SetPixel(1,1,_color);
 		tex.Apply();
+		_texture = tex;
 		
 		_screenOverlays = new ArrayList();
 		
@@ -41,6 +43,7 @@ public class ColorDistortionScreenEffectBase : VisualEffect {
 				screenOverlay.enabled = false;
 			}
 		}
+		Destroy(_texture);
 	}
 	
 	override protected void _UpdateEffect() {
