@@ -122,8 +122,8 @@ public class Block : MonoBehaviour
             _nextY = targetY;
         }
 
-        // If a fall is already running, only _nextY is updated and no new tween starts, so later
-        // targets do not extend the tween already in flight.
+        // If a fall is already running, only _nextY is updated and no new tween starts; the fall
+        // goes on to the later target when the tween in flight completes.
         if (!_movingY)
         {
             _movingY = true;
@@ -171,6 +171,11 @@ public class Block : MonoBehaviour
     void tweenYComplete()
     {
         _movingY = false;
+        if (_nextY < y)
+        {
+            moveY(Mathf.RoundToInt(_nextY));
+            return;
+        }
         // Resyncs the target with the actual position so the next moveY(-1) counts down from where
         // the block really ended.
         _nextY = y;

@@ -61,6 +61,8 @@ public class GameTowerController : GameController
 		_towerUIBottom.SetActive(true);
 		
 		// The tower always opens on the tower overview, never on the last opened actor.
+		_towerTowerUITop.SetActive(true);
+		_towerTowerUIBottom.SetActive(true);
 		_towerActorsUITop.SetActive(false);
 		_towerActorsUIBottom.SetActive(false);
 

@@ -42,10 +42,10 @@ public class StateFlowController : MonoBehaviour {
     }
 
     public virtual void AddStateController (string state, StateController stateController) {
-        if (_stateControllers.ContainsKey(state)) {
+        if (_stateControllers.ContainsKey(state) && _stateControllers[state] != stateController) {
             RemoveStateController(state);
         }
-        _stateControllers.Add(state, stateController);
+        _stateControllers[state] = stateController;
         stateController.stateFlowController = this;
     }
 
@@ -53,7 +53,10 @@ public class StateFlowController : MonoBehaviour {
         StateController stateController = (StateController)_stateControllers[state];
         _stateControllers.Remove(state);
         Debug.Log(string.Concat("RemoveStateController: ", stateController));
-        Destroy(stateController);
+        // A controller that still serves another state is kept.
+        if (!_stateControllers.ContainsValue(stateController)) {
+            Destroy(stateController);
+        }
     }
 
     public void AddStateController (string[] states, StateController stateController) {

@@ -122,15 +122,15 @@ public class AudioTests
 	public void AnEffectFilteredByDataPlaysForEqualData()
 	{
 		Harness.Reset();
-		Singleton<AudioEffectManager>.Instance.RegisterEffect(GameEvent.SHOW_TOWER_ACTOR, new AudioEffectData<AudioEffect>(AudioName.BEEP_MIN_1), ActorNames.CAMERA);
+		Singleton<AudioEffectManager>.Instance.RegisterEffect(PopupEvent.OPEN_PROMPT, new AudioEffectData<AudioEffect>(AudioName.BEEP_MIN_1), "RESET_DATA");
 		StartAudio();
-		// The actor of a tapped button, read as text.
-		string actor = "SHOW_TOWER_ACTOR CAMERA".Split(' ')[1];
+		// A button's prompt id comes from the scene file, not from the code's own text.
+		string promptId = new string("RESET_DATA".ToCharArray());
 
-		Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.SHOW_TOWER_ACTOR, ActorNames.INSUFFLATOR));
+		Singleton<EventManager>.Instance.DispatchEvent(new PopupEvent(PopupEvent.OPEN_PROMPT, "QUIT"));
 		Harness.Run(0.1f);
 		Assert.Empty(Effects());
-		Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.SHOW_TOWER_ACTOR, actor));
+		Singleton<EventManager>.Instance.DispatchEvent(new PopupEvent(PopupEvent.OPEN_PROMPT, promptId));
 		Harness.Run(0.1f);
 		Assert.Equal(new[] { "sfx_beep3_min1" }, Effects().Select(s => s.clip.name));
 	}

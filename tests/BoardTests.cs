@@ -107,6 +107,23 @@ public class BoardTests
 	}
 
 	[Fact]
+	public void ABlockAskedToDropAgainWhileFallingFallsEveryCell()
+	{
+		Harness.Reset();
+		Block block = new GameObject("Block").AddComponent<Block>();
+		block.Init(2, 6, 0);
+		int landings = 0;
+		block.MoveDoneY += b => landings++;
+
+		block.moveY();
+		Harness.Run(0.05f);
+		block.moveY();
+		Harness.Run(1);
+
+		Assert.Equal((4f, 1), (block.y, landings));
+	}
+
+	[Fact]
 	public void DraggingTheSelectedBlockOntoANeighbourWithoutAMatchSwapsThemBack()
 	{
 		Game game = StartBoard();

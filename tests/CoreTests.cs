@@ -44,7 +44,12 @@ public class CoreTests
 	{
 		Harness.Reset();
 		var flow = new GameObject("flow").AddComponent<StateMachineFlowController>();
-		flow.AddStateController(GameStateNames.GAME, flow.gameObject.AddComponent<GameController>());
+		var game = flow.gameObject.AddComponent<GameController>();
+		flow.AddStateController(GameStateNames.GAME, game);
+		// Added again, and for a second state, the controller stays.
+		flow.AddStateController(GameStateNames.GAME, game);
+		flow.AddStateController(new[] { GameStateNames.GAME, "SHARED" }, game);
+		flow.AddStateController("SHARED", flow.gameObject.AddComponent<GameController>());
 		flow.AddStateController(GameStateNames.TOWER, flow.gameObject.AddComponent<GameController>());
 		List<BaseEvent> events = Harness.Record(GameStateNames.GAME + "enable", GameStateNames.GAME + "disable", GameStateNames.TOWER + "enable");
 

@@ -350,16 +350,19 @@ public class ScenarioTests
 		Assert.Equal(8, towerBottom.transform.Cast<Transform>().Count(t => t.gameObject.name.StartsWith("ActorView")));
 		Assert.Contains(Singleton<VarManager>.Instance.GetVar<string>(VarName.SURGEON_TEXT), Enumerable.Range(1, 3).Select(i => LanguageManager.Gets("SURGEON_PAUSE_SCENARIO_TEXT_" + i)));
 		Assert.Single(events, e => e.type == GameEvent.TOWER_OPENED);
+		ActorVO diathermy = Singleton<GameManager>.Instance.model.FindActorById(14);
+		Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.SHOW_TOWER_ACTOR, diathermy));
 
 		Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.HIDE_TOWER));
 		Assert.False(towerTop.activeSelf);
 		Assert.True(gameTop.activeSelf);
 
+		// Closed on an actor, the tower opens again on its overview.
 		Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.SHOW_TOWER));
-		ActorVO diathermy = Singleton<GameManager>.Instance.model.FindActorById(14);
+		GameObject actors = towerBottom.FindChildByName("TowerActorsUIBottom");
+		Assert.True(towerBottom.FindChildByName("TowerTowerUIBottom").activeSelf && !actors.activeSelf);
 		Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.SHOW_TOWER_ACTOR, diathermy));
 		Harness.Run(0.1f);
-		GameObject actors = towerBottom.FindChildByName("TowerActorsUIBottom");
 		GameObject carousel = actors.FindChildByName("ActorPartButtonsContainer/Scroll View");
 		Assert.Equal(diathermy.parts, carousel.GetComponentsInChildren<ActorPartButton>().Select(b => b.actorPart));
 		GameObject buttons = actors.FindChildByName("ActionButtonsContainer");
