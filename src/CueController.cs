@@ -59,6 +59,9 @@ public class CueController : MonoBehaviour
 	
 	private void _HandlePercentageTweenStart()
 	{
+		// Read again once the delay is over, so the tween goes on from the var's value now.
+		_startValue = Singleton<VarManager>.Instance.GetVar<float>(_cue.output.type);
+
 		// Show surgeon Text for tutorial on start
 		if (_cue.surgeonText != null && _cue.surgeonText != string.Empty)
 		{

@@ -24,8 +24,9 @@ public class FeedbackPopup : Popup {
 	}
 	
 	void OnDestroy() { 
-		// Throws if Start never ran, since the delegate would still be null.
-		_closeButtonDelegate.Release -= _HandleCloseClicked;
+		// The delegate is null if Start never ran.
+		if (_closeButtonDelegate != null)
+			_closeButtonDelegate.Release -= _HandleCloseClicked;
 	}
 	
 	/// <summary>

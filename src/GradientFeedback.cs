@@ -10,6 +10,11 @@ public class GradientFeedback : MonoBehaviour {
 		
 		Singleton<EventManager>.Instance.AddEventListener(GameEvent.ACTION_INCORRECT,_HandleActionIncorrect);
 	}
+
+	void OnDestroy () {
+		if (Singleton<EventManager>.exists)
+			Singleton<EventManager>.Instance.RemoveEventListener(GameEvent.ACTION_INCORRECT,_HandleActionIncorrect);
+	}
 	
 	private void Update() {
 		blinkTime -= Time.deltaTime * 16;

@@ -79,6 +79,8 @@ public class ObjectiveVarTarget : ObjectiveTarget
 			if (_valueDirection == ValueDirection.ASCENDING) {
 				if (_comparisonType == ComparisonType.GREATER_THAN || _comparisonType == ComparisonType.GREATER_THAN_OR_EQUAL) {
 					return ObjectiveResult.SUCCESS;
+				} else if (_comparisonType == ComparisonType.EQUAL) {
+					return ObjectiveResult.FAIL;
 				}
 			} else if (_valueDirection == ValueDirection.DESCENDING) {
 				if (_comparisonType == ComparisonType.LESS_THAN || _comparisonType == ComparisonType.LESS_THAN_OR_EQUAL || _comparisonType == ComparisonType.EQUAL) {
@@ -95,6 +97,8 @@ public class ObjectiveVarTarget : ObjectiveTarget
 			if (_valueDirection == ValueDirection.DESCENDING) {
 				if (_comparisonType == ComparisonType.LESS_THAN || _comparisonType == ComparisonType.LESS_THAN_OR_EQUAL) {
 					return ObjectiveResult.SUCCESS;
+				} else if (_comparisonType == ComparisonType.EQUAL) {
+					return ObjectiveResult.FAIL;
 				}
 			} else if (_valueDirection == ValueDirection.ASCENDING) {
 				if (_comparisonType == ComparisonType.GREATER_THAN || _comparisonType == ComparisonType.GREATER_THAN_OR_EQUAL || _comparisonType == ComparisonType.EQUAL) {
@@ -116,8 +120,8 @@ public class ObjectiveVarTarget : ObjectiveTarget
 	{
 		float changedValue = Singleton<VarManager>.Instance.GetVarFloat(_varName);
 
-		if (_valueDirection == ValueDirection.NONE) {
-			// If the first value read equals the start value, direction becomes DESCENDING.
+		if (_valueDirection == ValueDirection.NONE && changedValue != _startValue) {
+			// The first value that differs from the start value fixes the direction.
 			_valueDirection = _startValue < changedValue ? ValueDirection.ASCENDING : ValueDirection.DESCENDING;
 		}
 
@@ -145,8 +149,8 @@ public class ObjectiveVarTarget : ObjectiveTarget
 		if(_comparisonType == ComparisonType.EQUAL){
 			return currentValue == _targetValue ? 1 : 0;
 		} else {
-			// Capped at 1. It can be negative, and a target of 0 divides by zero.
-			return UnityEngine.Mathf.Min (1, currentValue / _targetValue);
+			// Capped at 1. It can be negative; a target of 0 gives 1 or 0 as the target is complete.
+			return _targetValue == 0 ? base._GetProgress() : UnityEngine.Mathf.Min (1, currentValue / _targetValue);
 		}
 	}
 

@@ -77,7 +77,8 @@ public class ObjectiveView : MonoBehaviour {
 		_RemoveBlocks();
 		int i = 0;
 		
-		// This loop runs even when objective is null, so a null payload throws here.
+		// A null payload only clears the blocks.
+		if(objective != null)
 		foreach(int blockType in objective.requiredBlocks){
 			GameObject block = Singleton<ResourceManager>.Instance.InstantiageNGUIByName(_blockContainer, ResourceNames.UI_BLOCK_ + blockType);
 			block.GetComponent<ObjectiveBlock>().blockType = blockType;

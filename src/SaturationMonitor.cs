@@ -17,8 +17,12 @@ public class SaturationMonitor : MonoBehaviour {
 		// Both values are read again on every beat, so changes take effect at the next beat.
 		float _heartRate = Singleton<VarManager>.Instance.GetVar<float>("ANESTHESIA_MONITOR_HEARTRATE");
 		float _saturation = Singleton<VarManager>.Instance.GetVar<float>("ANESTHESIA_MONITOR_SATURATION");
-		// Example: a heart rate of 75 gives a beat every 0.8 seconds. A heart rate of zero gives
-		// an infinite interval.
+		// Example: a heart rate of 75 gives a beat every 0.8 seconds. Without a heart rate there is
+		// no beep, and the monitor looks again after a second.
+		if (_heartRate <= 0) {
+			Invoke("HeartBeat", 1);
+			return;
+		}
 		float _monitorInterval = 60f / _heartRate;
 
 		// The next beat is scheduled before this one plays, so the loop keeps running.

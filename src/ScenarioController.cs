@@ -321,7 +321,7 @@ public class ScenarioController : MonoBehaviour
         {
             // When both exist the fail text shows the explanation, then the action feedback, with
             // blank lines between them.
-            feedbackText = feedbackText + "\n\n\n" + _correctActionPossibility.feedback;
+            feedbackText = ( feedbackText == string.Empty ? string.Empty : feedbackText + "\n\n\n" ) + _correctActionPossibility.feedback;
         }
 
         if( feedbackText == string.Empty )
@@ -376,13 +376,13 @@ public class ScenarioController : MonoBehaviour
     /// </summary>
     void _PickCorrectAction()
     {
-        int highestRelevance = -1;
+        int highestRelevance = int.MinValue;
 
         foreach( ActionPossibilityVO actionPossibility in _scenario.actionPossibilities )
         {
-            // Checking for -1 lets the first entry set the maximum even when all relevances are
-            // negative.
-            if( highestRelevance == -1 || highestRelevance < actionPossibility.relevance )
+            // Starting from int.MinValue lets the first entry set the maximum even when all
+            // relevances are negative.
+            if( highestRelevance == int.MinValue || highestRelevance < actionPossibility.relevance )
             {
                 highestRelevance = actionPossibility.relevance;
             }
@@ -483,7 +483,9 @@ public class ScenarioController : MonoBehaviour
                 
                 if( Singleton<VarManager>.Instance.GetVar< int > ( VarName.NR_OF_ERRORS ) == MAX_ERRORS )
                 {
-                    // The 2-second delay lets the incorrect feedback play before the fail popup.
+                    // The 2-second delay lets the incorrect feedback play before the fail popup; the
+                    // surgeon timer stops meanwhile.
+                    _paused = true;
                     Invoke( "_CompleteScenarioFail", 2 );
                 }
             }
@@ -504,7 +506,9 @@ public class ScenarioController : MonoBehaviour
 
     void _HandleGameSubstateEnabled( BaseEvent evt )
     {
-        _paused = false;
+        // Only a running case that is not about to fail resumes its timer; there are no cues
+        // before StartScenario or after cleanup.
+        _paused = _cueControllers == null || IsInvoking( "_CompleteScenarioFail" );
     }
 
 

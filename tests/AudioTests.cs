@@ -159,5 +159,13 @@ public class AudioTests
 		}
 
 		Assert.Equal(new[] { "sfx_beep3_min1", "sfx_beep3_min2", "sfx_beep3_min3", "sfx_beep3_min4", "sfx_beep3_min5" }, beeps);
+
+		// The heart stops for a while, then beats again.
+		vars.SetVar("ANESTHESIA_MONITOR_HEARTRATE", 0f);
+		Harness.Run(3);
+		Assert.Empty(Effects());
+		vars.SetVar("ANESTHESIA_MONITOR_HEARTRATE", 60f);
+		Harness.Run(1.5f);
+		Assert.Equal(new[] { "sfx_beep3_min5" }, Effects().Select(s => s.clip.name));
 	}
 }

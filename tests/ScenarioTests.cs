@@ -99,10 +99,12 @@ public class ScenarioTests
 		Assert.Equal(0.5f, Var("INSUFFLATOR_TUBE_OBSTRUCTED"), 1);
 		Assert.Equal(0f, Var("SCREEN_LIMITED_VISION"));
 		Assert.Equal(string.Empty, Singleton<VarManager>.Instance.GetVar<string>(VarName.SURGEON_TEXT));
+		// Limited vision changed by something else before its cue starts: the cue goes on from there.
+		Singleton<VarManager>.Instance.SetVar("SCREEN_LIMITED_VISION", 0.5f);
 
 		Harness.Run(startTime + 3 - Time.time);
 		Assert.Equal(8f, Var("INSUFFLATOR_PRESSURE"), 0);
-		Assert.Equal(0.4f, Var("SCREEN_LIMITED_VISION"), 1);
+		Assert.Equal(0.7f, Var("SCREEN_LIMITED_VISION"), 1);
 		Assert.Equal("I am losing my working space.", Singleton<VarManager>.Instance.GetVar<string>(VarName.SURGEON_TEXT));
 
 		Harness.Run(startTime + 7 - Time.time);
@@ -183,9 +185,20 @@ public class ScenarioTests
 		Assert.Single(events, e => e.type == GameEvent.FAIL_SCENARIO);
 		Harness.Run(0.6f);
 		Assert.Same(outOfFocus, events.Last(e => e.type == GameEvent.FAIL_SCENARIO).data);
+		Manager.SetNextScenario(foggyLens);
 		ClosePopup(events.Last(e => e.type == PopupEvent.OPEN));
 		Assert.Equal(new[] { foggyLens, outOfFocus }, Manager.failedScenarios);
 		Assert.Empty(Manager.completedScenarios);
+
+		// The last error, made at the tower with under two seconds left, fails the case once.
+		Singleton<VarManager>.Instance.SetVar(VarName.PATIENT_TIME, 30f);
+		Harness.Run(8.5f);
+		Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.SHOW_TOWER));
+		foreach (ActionVO action in WrongActions().Take(4))
+			Select(action);
+		Singleton<EventManager>.Instance.DispatchEvent(new GameEvent(GameEvent.HIDE_TOWER));
+		Harness.Run(2.1f);
+		Assert.Equal(3, events.Count(e => e.type == GameEvent.FAIL_SCENARIO));
 	}
 
 	[Fact]

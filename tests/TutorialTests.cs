@@ -101,6 +101,25 @@ public class TutorialTests
 	}
 
 	[Fact]
+	public void AVarTargetIsReachedWhenTheValueRisesPastItAndAnEqualTargetFailsPastIt()
+	{
+		Harness.Reset();
+		Singleton<VarManager>.Instance.RegisterVar(new VarData<int>(VarName.VIRTUAL_LEVEL, 0));
+		var atLeastTwo = new Objective("AT_LEAST_TWO");
+		atLeastTwo.AddTarget(new ObjectiveVarTarget(VarName.VIRTUAL_LEVEL, 2, ComparisonType.GREATER_THAN_OR_EQUAL));
+		var exactlyTwo = new Objective("EXACTLY_TWO");
+		exactlyTwo.AddTarget(new ObjectiveVarTarget(VarName.VIRTUAL_LEVEL, 2, ComparisonType.EQUAL));
+		bool failed = false;
+		exactlyTwo.Failed += o => failed = true;
+
+		Singleton<VarManager>.Instance.SetVar<int>(VarName.VIRTUAL_LEVEL, 3);
+
+		Assert.True(atLeastTwo.isCompleted);
+		Assert.False(exactlyTwo.isCompleted);
+		Assert.True(failed);
+	}
+
+	[Fact]
 	public void WhileATutorialPlaysMistakesAreNotCounted()
 	{
 		Harness.Reset();

@@ -66,6 +66,11 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.method == methodName);
 		}
 
+		public bool IsInvoking(string methodName)
+		{
+			return invokes.Exists(i => i.method == methodName);
+		}
+
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			var co = new Coroutine(this, routine);
