@@ -382,7 +382,7 @@ public class ScenarioController : MonoBehaviour
         {
             // Starting from int.MinValue lets the first entry set the maximum even when all
             // relevances are negative.
-            if( highestRelevance == int.MinValue || highestRelevance < actionPossibility.relevance )
+            if( highestRelevance < actionPossibility.relevance )
             {
                 highestRelevance = actionPossibility.relevance;
             }
