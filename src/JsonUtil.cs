@@ -90,7 +90,7 @@ public class JsonUtil
     /// <param name="json">Json.</param>
     public static IObject FromJson(Hashtable json) {
         //Create a .net object based on the JSON object.
-        string className = (string)json[("explicitType")];
+        string className = (string)json["explicitType"];
         // A table without a type name yields null rather than an exception.
         if (className == null) {
             return null;
@@ -140,7 +140,7 @@ public class JsonUtil
                 IList list = (IList)Activator.CreateInstance(genericType);
                 ArrayList jsonArray = (ArrayList)value;
                 foreach (Hashtable j in jsonArray) {
-                    list.Add(FromJson((Hashtable)j));
+                    list.Add(FromJson(j));
                 }
                 // The field is replaced with a new list, not appended to.
                 i2.SetValue(objectIn, list);
@@ -150,18 +150,18 @@ public class JsonUtil
                 // A table with a type name becomes an object, and one with date and timezone
                 // becomes a DateTime. Any other table leaves the field unchanged.
                 if (subJson["explicitType"] != null) {
-                    IObject obj = FromJson((Hashtable)value);
+                    IObject obj = FromJson(subJson);
                     i2.SetValue(objectIn, obj);
                 } else if (subJson["date"] != null && subJson["timezone"] != null) {
                     //parse UTC date
                     try {
                         TimeZoneInfo tiZone = TimeZoneInfo.FindSystemTimeZoneById((string)subJson["timezone"]);
                         // The parsed date is converted from the named zone into local time.
-                        DateTime dt = TimeZoneInfo.ConvertTime(DateTime.Parse(((string)subJson["date"])), tiZone, TimeZoneInfo.Local);
+                        DateTime dt = TimeZoneInfo.ConvertTime(DateTime.Parse((string)subJson["date"]), tiZone, TimeZoneInfo.Local);
                         i2.SetValue(objectIn, dt);
                     } catch (TimeZoneNotFoundException) {
                         //Mono on iOS doesn't always get this deserialized properly so it's just local time.
-                        i2.SetValue(objectIn, DateTime.Parse(((string)subJson["date"])));
+                        i2.SetValue(objectIn, DateTime.Parse((string)subJson["date"]));
                     }
                 } else {
                     //Some other unknown object type embedded in a JSON in a JSON.
@@ -186,7 +186,7 @@ public class JsonUtil
                 } else if (i2.FieldType.Equals(typeof(float))) {
                     i2.SetValue(objectIn, Convert.ToSingle(value));
                 } else if (i2.FieldType.Equals(typeof(double))) {
-                    i2.SetValue(objectIn, (double)value);
+                    i2.SetValue(objectIn, value);
                 }
             }
         }
