@@ -120,22 +120,22 @@ public class JsonUtil
     /// <param name="objectIn">Object in.</param>
     /// <param name="json">Json.</param>
     public static IObject FillFromJson(IObject objectIn, Hashtable json) {
-        FieldInfo[] fieldInfos2 = objectIn.GetType().GetFields(BindingFlags.Public |
+        FieldInfo[] fieldInfos = objectIn.GetType().GetFields(BindingFlags.Public |
                 BindingFlags.Instance);
 
-        foreach (FieldInfo i2 in fieldInfos2) {
+        foreach (FieldInfo i in fieldInfos) {
             // Absent or null keys leave the field at its current value. explicitType is never
             // copied into a field.
-            if (json[i2.Name] == null || i2.Name == "explicitType") {
+            if (json[i.Name] == null || i.Name == "explicitType") {
                 continue;
             }
-            Type jsonType = json[i2.Name].GetType();
-            object value = json[i2.Name];
+            Type jsonType = json[i.Name].GetType();
+            object value = json[i.Name];
             if (jsonType.Equals(typeof(ArrayList))) {
                 // An array in the JSON requires a generic list field, whose first type argument
                 // sets the element type. Each element must be a Hashtable and is built through
                 // FromJson.
-                Type[] typeParameters = new Type[] { i2.FieldType.GetGenericArguments()[0] };
+                Type[] typeParameters = new Type[] { i.FieldType.GetGenericArguments()[0] };
                 Type genericType = typeof(System.Collections.Generic.List<> ).MakeGenericType(typeParameters);
                 IList list = (IList)Activator.CreateInstance(genericType);
                 ArrayList jsonArray = (ArrayList)value;
@@ -143,7 +143,7 @@ public class JsonUtil
                     list.Add(FromJson(j));
                 }
                 // The field is replaced with a new list, not appended to.
-                i2.SetValue(objectIn, list);
+                i.SetValue(objectIn, list);
             } else if (jsonType.Equals(typeof(Hashtable))) {
                 //Check to see if this is an explicitType object.
                 Hashtable subJson = (Hashtable)value;
@@ -151,42 +151,42 @@ public class JsonUtil
                 // becomes a DateTime. Any other table leaves the field unchanged.
                 if (subJson["explicitType"] != null) {
                     IObject obj = FromJson(subJson);
-                    i2.SetValue(objectIn, obj);
+                    i.SetValue(objectIn, obj);
                 } else if (subJson["date"] != null && subJson["timezone"] != null) {
                     //parse UTC date
                     try {
                         TimeZoneInfo tiZone = TimeZoneInfo.FindSystemTimeZoneById((string)subJson["timezone"]);
                         // The parsed date is converted from the named zone into local time.
                         DateTime dt = TimeZoneInfo.ConvertTime(DateTime.Parse((string)subJson["date"]), tiZone, TimeZoneInfo.Local);
-                        i2.SetValue(objectIn, dt);
+                        i.SetValue(objectIn, dt);
                     } catch (TimeZoneNotFoundException) {
                         //Mono on iOS doesn't always get this deserialized properly so it's just local time.
-                        i2.SetValue(objectIn, DateTime.Parse((string)subJson["date"]));
+                        i.SetValue(objectIn, DateTime.Parse((string)subJson["date"]));
                     }
                 } else {
                     //Some other unknown object type embedded in a JSON in a JSON.
                 }
-            } else if (i2.FieldType.Equals(typeof(string))) {
+            } else if (i.FieldType.Equals(typeof(string))) {
                 if (value is string) {
-                    i2.SetValue(objectIn, value);
+                    i.SetValue(objectIn, value);
                 } else {
-                    i2.SetValue(objectIn, value.ToString());
+                    i.SetValue(objectIn, value.ToString());
                 }
-            } else if (i2.FieldType.Equals(typeof(bool))) {
+            } else if (i.FieldType.Equals(typeof(bool))) {
                 // This is an unboxing cast, so the JSON value must already be a bool.
-                i2.SetValue(objectIn, (bool)value);
+                i.SetValue(objectIn, (bool)value);
             } else  //Now we've  got some numbers to  deal with that are actually doubles.
             if (jsonType.Equals(typeof(double))) {
 
 
                 // JSON numbers arrive as doubles. Convert.ToInt32 rounds half to even, so 2.5
                 // gives 2 and 3.5 gives 4. Numeric fields of other types receive nothing.
-                if (i2.FieldType.Equals(typeof(int))) {
-                    i2.SetValue(objectIn, Convert.ToInt32((double)value));
-                } else if (i2.FieldType.Equals(typeof(float))) {
-                    i2.SetValue(objectIn, Convert.ToSingle(value));
-                } else if (i2.FieldType.Equals(typeof(double))) {
-                    i2.SetValue(objectIn, value);
+                if (i.FieldType.Equals(typeof(int))) {
+                    i.SetValue(objectIn, Convert.ToInt32((double)value));
+                } else if (i.FieldType.Equals(typeof(float))) {
+                    i.SetValue(objectIn, Convert.ToSingle(value));
+                } else if (i.FieldType.Equals(typeof(double))) {
+                    i.SetValue(objectIn, value);
                 }
             }
         }
