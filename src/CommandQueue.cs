@@ -82,11 +82,11 @@ public class CommandQueue
 		// Listeners are attached only when the command starts, and removed again in either
 		// handler, so a command left in the queue can be run again by a later Start without
 		// stacking handlers.
-		command.resultCallback += new CommandCallback(_HandleCommandSuccess);
+		command.resultCallback += _HandleCommandSuccess;
 		if (currentCommand.necessary) {
-			command.errorCallback += new CommandCallback(_HandleCommandFailed);
+			command.errorCallback += _HandleCommandFailed;
 		} else {
-			command.errorCallback += new CommandCallback(_HandleCommandSuccess);
+			command.errorCallback += _HandleCommandSuccess;
 		}
 		command.Execute();
 	}
@@ -126,9 +126,9 @@ public class CommandQueue
 
 	private void _RemoveEventListeners (ICommand command)
 	{
-		command.resultCallback -= new CommandCallback(_HandleCommandSuccess);
-		command.errorCallback -= new CommandCallback(_HandleCommandFailed);
-		command.errorCallback -= new CommandCallback(_HandleCommandSuccess);
+		command.resultCallback -= _HandleCommandSuccess;
+		command.errorCallback -= _HandleCommandFailed;
+		command.errorCallback -= _HandleCommandSuccess;
 	}
 
 	private struct CommandObject

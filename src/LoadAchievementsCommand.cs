@@ -10,7 +10,7 @@ public class LoadAchievementsCommand : AbstractCommand {
     }
 
     public override void Execute () {
-        Social.LoadAchievements(new System.Action<IAchievement[]> (this._HandleResult));
+        Social.LoadAchievements(_HandleResult);
     }
 
     private void _HandleResult (IAchievement[] achievements) {

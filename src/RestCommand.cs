@@ -23,8 +23,8 @@ public class RestCommand : AbstractCommand
 	protected void Call (string url, HttpVerb method)
 	{
 		_restClient = new RestClient(url, method);
-		_restClient.complete += new System.Action<string>(_HandleRestComplete);
-		_restClient.error += new System.Action<string>(_HandleRestError);
+		_restClient.complete += _HandleRestComplete;
+		_restClient.error += _HandleRestError;
 
 		_ModifyClient(_restClient);
 		_ModifyHeaders(_restClient.headers);
