@@ -15,6 +15,6 @@ public class LoadAchievementsCommand : AbstractCommand {
 
     private void _HandleResult (IAchievement[] achievements) {
         _callback(achievements);
-        _CommandDone(AbstractCommand.SUCCESS);
+        _CommandDone(SUCCESS);
     }
 }
