@@ -3,11 +3,11 @@ using UnityEngine;
 public class LanguageID : MonoBehaviour
 {
     //IDs that can be generated (with a suffix consisting of a generated number)
-    public const string LEVEL_NAME_ = "LEVEL_NAME_";
     /// <summary>
     /// Ids ending in an underscore are prefixes; a number is appended at runtime, for example
     /// "SURGEON_RANDOM_TEXT_" plus 1.
     /// </summary>
+    public const string LEVEL_NAME_ = "LEVEL_NAME_";
     public const string SCORE_STATE_NO_FAILED_SCENARIOS_MESSAGE = "SCORE_STATE_NO_FAILED_SCENARIOS_MESSAGE";
     public const string SCORE_STATE_FEEDBACK_1 = "SCORE_STATE_FEEDBACK_1";
     public const string SCORE_STATE_FEEDBACK_2 = "SCORE_STATE_FEEDBACK_2";
