@@ -17,6 +17,6 @@ public class RandomTextManager : Singleton<RandomTextManager> {
 
     public string GetText(){
         // The int Range leaves out the upper bound, so every index from 0 to Count-1 can come up.
-        return (string)_texts[Random.Range(0,(int)_texts.Count)];
+        return (string)_texts[Random.Range(0,_texts.Count)];
     }
 }

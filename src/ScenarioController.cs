@@ -287,7 +287,7 @@ public class ScenarioController : MonoBehaviour
         // The listener is added before the popup opens; once the popup closes, the scenario
         // manager moves on to the next case.
         Singleton<EventManager>.Instance.AddEventListener( PopupEvent.CLOSED, _HandlePopupClosed );
-        FeedbackPopup feedbackPopupScript = (FeedbackPopup) Singleton<PopupManager>.Instance.openPopup( PopupName.FEEDBACK_POSITIVE ).GetComponent< FeedbackPopup >();
+        FeedbackPopup feedbackPopupScript = Singleton<PopupManager>.Instance.openPopup( PopupName.FEEDBACK_POSITIVE ).GetComponent< FeedbackPopup >();
         feedbackPopupScript.SetFeedbackText( feedbackIntro, feedbackText );
 
         _UpdateScenarioSelectionModifier( true );
@@ -341,7 +341,7 @@ public class ScenarioController : MonoBehaviour
         }
         
         Singleton<EventManager>.Instance.AddEventListener( PopupEvent.CLOSED, _HandlePopupClosed );
-        FeedbackPopup feedbackPopupScript = (FeedbackPopup) Singleton<PopupManager>.Instance.openPopup( PopupName.FEEDBACK_NEGATIVE ).GetComponent< FeedbackPopup >();
+        FeedbackPopup feedbackPopupScript = Singleton<PopupManager>.Instance.openPopup( PopupName.FEEDBACK_NEGATIVE ).GetComponent< FeedbackPopup >();
         feedbackPopupScript.SetFeedbackText( feedbackIntro, feedbackText );
 
         _UpdateScenarioSelectionModifier( false );
