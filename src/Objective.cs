@@ -41,14 +41,14 @@ public class Objective : DataItem
 
 	protected virtual void _AddTargetEventHandlers (ObjectiveTarget objectiveTarget)
 	{
-		objectiveTarget.targetCompleted += new System.Action<ObjectiveTarget>(_HandleTargetCompleted);
-		objectiveTarget.targetFailed += new System.Action<ObjectiveTarget>(_HandleTargetFailed);
+		objectiveTarget.targetCompleted += _HandleTargetCompleted;
+		objectiveTarget.targetFailed += _HandleTargetFailed;
 	}
 
 	protected virtual void _RemoveTargetEventHandlers (ObjectiveTarget objectiveTarget)
 	{
-		objectiveTarget.targetCompleted -= new System.Action<ObjectiveTarget>(_HandleTargetCompleted);
-		objectiveTarget.targetFailed -= new System.Action<ObjectiveTarget>(_HandleTargetFailed);
+		objectiveTarget.targetCompleted -= _HandleTargetCompleted;
+		objectiveTarget.targetFailed -= _HandleTargetFailed;
 	}
 
 	protected void _OnCompleted ()

@@ -54,7 +54,7 @@ public class ObjectiveVarTarget : ObjectiveTarget
 	protected virtual void _InitializeVar ()
 	{
 		_startValue = Singleton<VarManager>.Instance.GetVarFloat(_varName);
-		Singleton<EventManager>.Instance.AddEventListener(_varName, new DelegateEventHandler(_HandleVarChange));
+		Singleton<EventManager>.Instance.AddEventListener(_varName, _HandleVarChange);
 		if (_relative) {
 			// The relative baseline is stored in a var named by objective id + var name, so it is
 			// kept per objective.
