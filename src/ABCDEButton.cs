@@ -25,6 +25,6 @@ public class ABCDEButton : MonoBehaviour {
 	
 	private void _HandleLevelChanged(BaseEvent e) {
 	// Shown only from level index 4 on.
-	gameObject.SetActive(Singleton<LevelManager>.Instance.virtualCurrentLevel.index >= 4);
+	gameObject.SetActive(Singleton<LevelManager>.Instance.virtualCurrentLevel.index >= LevelManager.ABCDE_LEVEL);
 	}
 }

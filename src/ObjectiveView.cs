@@ -57,17 +57,17 @@ public class ObjectiveView : MonoBehaviour {
 			// points label untouched.
 			switch(objective.type){
 			case "add":
-				Singleton<EventManager>.Instance.DispatchEvent(new SurgeonSpeechEvent("SURGEON_SPEECH", 1, LanguageManager.Gets("OBJECTIVE_ADD_TEXT")));
+				Singleton<EventManager>.Instance.DispatchEvent(new SurgeonSpeechEvent("SURGEON_SPEECH", SurgeonTextManager.PRIORITY_OBJECTIVE, LanguageManager.Gets("OBJECTIVE_ADD_TEXT")));
 				_objectivePointsLabel.text = "+" + Singleton<VarManager>.Instance.GetVar<int>(VarName.OBJECTIVE_POINTS).ToString();
 				break;
 			
 			case "substract":
-				Singleton<EventManager>.Instance.DispatchEvent(new SurgeonSpeechEvent("SURGEON_SPEECH", 1, LanguageManager.Gets("OBJECTIVE_SUBSTRACT_TEXT")));
+				Singleton<EventManager>.Instance.DispatchEvent(new SurgeonSpeechEvent("SURGEON_SPEECH", SurgeonTextManager.PRIORITY_OBJECTIVE, LanguageManager.Gets("OBJECTIVE_SUBSTRACT_TEXT")));
 				_objectivePointsLabel.text = "+" + Singleton<VarManager>.Instance.GetVar<int>(VarName.OBJECTIVE_POINTS).ToString();
 				break;
 			
 			case "neutral":
-				Singleton<EventManager>.Instance.DispatchEvent(new SurgeonSpeechEvent("SURGEON_SPEECH", 1, LanguageManager.Gets("OBJECTIVE_NEUTRAL_TEXT")));
+				Singleton<EventManager>.Instance.DispatchEvent(new SurgeonSpeechEvent("SURGEON_SPEECH", SurgeonTextManager.PRIORITY_OBJECTIVE, LanguageManager.Gets("OBJECTIVE_NEUTRAL_TEXT")));
 				_objectivePointsLabel.text = "";
 				break;
 			}
@@ -104,20 +104,20 @@ public class ObjectiveView : MonoBehaviour {
 	
 	private void handleObjectiveEnded(BaseEvent e){
 		_RemoveBlocks();
-		Singleton<EventManager>.Instance.DispatchEvent(new SurgeonSpeechEvent("SURGEON_SPEECH", 1, ""));
+		Singleton<EventManager>.Instance.DispatchEvent(new SurgeonSpeechEvent("SURGEON_SPEECH", SurgeonTextManager.PRIORITY_OBJECTIVE, ""));
 		_objectivePointsLabel.text = "";
 	}
 	
 	private void handleSurgeonTextChanged(BaseEvent e){
 		// Blocks stay hidden while any surgeon text of priority 2, 3 or 4 is pending; priority 1
 		// text, used for objective speech here, does not hide them.
-		bool enableBlocks = !Singleton<SurgeonTextManager>.Instance.HasTextOfPriority(2) && !Singleton<SurgeonTextManager>.Instance.HasTextOfPriority(3) && !Singleton<SurgeonTextManager>.Instance.HasTextOfPriority(4);
+		bool enableBlocks = !Singleton<SurgeonTextManager>.Instance.HasTextOfPriority(SurgeonTextManager.PRIORITY_CUE) && !Singleton<SurgeonTextManager>.Instance.HasTextOfPriority(SurgeonTextManager.PRIORITY_FEEDBACK) && !Singleton<SurgeonTextManager>.Instance.HasTextOfPriority(SurgeonTextManager.PRIORITY_PAUSE);
 		_blockContainer.SetActive(enableBlocks);
 	}
 	
 	private void handleObjectiveCompleted(BaseEvent e){
 		_RemoveBlocks();
-		Singleton<EventManager>.Instance.DispatchEvent(new SurgeonSpeechEvent("SURGEON_SPEECH", 1, ""));
+		Singleton<EventManager>.Instance.DispatchEvent(new SurgeonSpeechEvent("SURGEON_SPEECH", SurgeonTextManager.PRIORITY_OBJECTIVE, ""));
 	}
 	
 	/// <summary>

@@ -24,6 +24,6 @@ public class ShowTowerButton: MonoBehaviour {
 	
 	private void _HandleLevelChanged( BaseEvent e = null ) {
 		// The button is shown only from virtual level index 1 upward.
-		gameObject.SetActive(Singleton<LevelManager>.Instance.virtualCurrentLevel.index >= 1);
+		gameObject.SetActive(Singleton<LevelManager>.Instance.virtualCurrentLevel.index >= LevelManager.TROUBLESHOOT_LEVEL);
 	}
 }
