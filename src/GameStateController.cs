@@ -98,10 +98,10 @@ public class GameStateController : StateController
 			
 				// Controllers are added to this same GameObject, so they are destroyed together
 				// with it.
-				GameTowerController gameTowerController  = gameObject.AddComponent<GameTowerController>() as GameTowerController;
+				GameTowerController gameTowerController  = gameObject.AddComponent<GameTowerController>();
 				_stateMachineFlowController.AddStateController(GameStateNames.TOWER, gameTowerController);
 
-				GameGameController gameController  = gameObject.AddComponent<GameGameController>() as GameGameController;
+				GameGameController gameController  = gameObject.AddComponent<GameGameController>();
 				_stateMachineFlowController.AddStateController(GameStateNames.GAME, gameController);
 
 			// Must be set before the GAME state is entered below.

@@ -85,10 +85,10 @@ public class Grid
 						Block block = grid[x,y];
 						// Blocks fall a full board height below their cell, with a random 0 to 0.5
 						// second delay so they do not leave in one line.
-						if(purgeType == PURGE_TYPE_FALL) block.move(x, y - levelHeight, _FILL_DROP_TIME, (float)UnityEngine.Random.Range(0f, 0.5f));
+						if(purgeType == PURGE_TYPE_FALL) block.move(x, y - levelHeight, _FILL_DROP_TIME, UnityEngine.Random.Range(0f, 0.5f));
 						// Each block gets its own random delay of up to one second, so the board
 						// clears piece by piece.
-						if(purgeType == PURGE_TYPE_REMOVE) block.removeBlock((float)UnityEngine.Random.Range(0f, 1f));
+						if(purgeType == PURGE_TYPE_REMOVE) block.removeBlock(UnityEngine.Random.Range(0f, 1f));
 					}
 				}
 			}

@@ -19,11 +19,11 @@ public class InitStatesCommand:AbstractCommand
   {
     // AddComponent attaches a new component each time, so running this command twice would give
     // duplicate controllers on the object.
-    _stateManagerFlowController.AddStateController(StateNames.TUTORIAL, _componentParent.AddComponent<TutorialStateController>() as StateController);
-    _stateManagerFlowController.AddStateController(StateNames.TITLE, _componentParent.AddComponent<TitleStateController>() as StateController);
-    _stateManagerFlowController.AddStateController(StateNames.GAME, _componentParent.AddComponent<GameStateController>() as StateController);
-    _stateManagerFlowController.AddStateController(StateNames.RESTART, _componentParent.AddComponent<RestartStateController>() as StateController);
-    _stateManagerFlowController.AddStateController(StateNames.SCORE, _componentParent.AddComponent<ScoreStateController>() as StateController);
-    _stateManagerFlowController.AddStateController(StateNames.DEBUG, _componentParent.AddComponent<DebugStateController>() as StateController);
+    _stateManagerFlowController.AddStateController(StateNames.TUTORIAL, _componentParent.AddComponent<TutorialStateController>());
+    _stateManagerFlowController.AddStateController(StateNames.TITLE, _componentParent.AddComponent<TitleStateController>());
+    _stateManagerFlowController.AddStateController(StateNames.GAME, _componentParent.AddComponent<GameStateController>());
+    _stateManagerFlowController.AddStateController(StateNames.RESTART, _componentParent.AddComponent<RestartStateController>());
+    _stateManagerFlowController.AddStateController(StateNames.SCORE, _componentParent.AddComponent<ScoreStateController>());
+    _stateManagerFlowController.AddStateController(StateNames.DEBUG, _componentParent.AddComponent<DebugStateController>());
   }
 }
