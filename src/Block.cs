@@ -147,7 +147,7 @@ public class Block : MonoBehaviour
     /// <summary>
     /// Move to the left/right/down/up.
     /// </summary>
-    public void move(int targetX, int targetY, float time = 0.2f, float delay = 0)
+    public void move(int targetX, int targetY, float time = _SWITCH_TIME, float delay = 0)
     {
         _nextX = targetX;
         _nextY = targetY;

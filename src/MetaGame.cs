@@ -109,7 +109,7 @@ public class MetaGame : MonoBehaviour
 			// Objectives start only from level index 2 onwards, with a 75% chance each time, and
 			// never while a story or level-done text is showing.
 			if(_objectiveAllowed && 
-				Singleton<LevelManager>.Instance.virtualCurrentLevel.index >= 2 &&
+				Singleton<LevelManager>.Instance.virtualCurrentLevel.index >= LevelManager.OBJECTIVE_LEVEL &&
 				random < OBJECTIVE_CHANCE)
 			{
 				_objectiveManager.StartNextObjective();
