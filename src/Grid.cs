@@ -789,20 +789,20 @@ public class Grid
 		// from there shifts everything above it in a single pass.
 		gaps.Sort(new GapComparerX());
 		
-		int tempX = 0;
-		// Despite its name, tempY holds the column (x) of the current gap and tempHeight its row.
-		int tempY = (int)((Vector2)gaps[tempX]).x;
-		int tempHeight = (int)((Vector2)gaps[tempX]).y;
+		int first = 0;
+		// column is the x of the current gap and tempHeight its lowest row so far.
+		int column = (int)((Vector2)gaps[first]).x;
+		int tempHeight = (int)((Vector2)gaps[first]).y;
 		ArrayList gapsToFill = new ArrayList();
 			
 		
 			for(int i = 1; i < gaps.Count; i++)
 			{
 				
-			if(tempY != (int)((Vector2)gaps[i]).x)
+			if(column != (int)((Vector2)gaps[i]).x)
 			{
-				gapsToFill.Add(new Vector2 (tempY, tempHeight));
-				tempY = (int)((Vector2)gaps[i]).x;
+				gapsToFill.Add(new Vector2 (column, tempHeight));
+				column = (int)((Vector2)gaps[i]).x;
 				tempHeight = (int)((Vector2)gaps[i]).y;
 				
 			}
@@ -814,7 +814,7 @@ public class Grid
 		}	
 		
 		
-			gapsToFill.Add(new Vector2 (tempY, tempHeight));
+			gapsToFill.Add(new Vector2 (column, tempHeight));
 		gapsToFill.Sort(new GapComparerY());
 		gaps = gapsToFill;
 	}
