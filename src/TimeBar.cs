@@ -21,12 +21,11 @@ public class TimeBar : MonoBehaviour {
 	/// covering that range.
 	/// </summary>
 	public TimeBar() {
-		List<ColorTransitionMarker> colorTransitionMarkers = new List<ColorTransitionMarker>();
-		colorTransitionMarkers.Add(new ColorTransitionMarker(0.00f, new Color(1f, 0.09803922f, 0.33333334f)));
-		colorTransitionMarkers.Add(new ColorTransitionMarker(0.46f, new Color(1f, 0.5882353f, 0.050980393f)));
-		colorTransitionMarkers.Add(new ColorTransitionMarker(0.71f, new Color(0.87058824f, 0.7647059f,	0.2784314f)));
-		colorTransitionMarkers.Add(new ColorTransitionMarker(1.00f, new Color(0.39607844f, 0.81960785f,	0.34901962f)));
-		_colorTransitionMarkers = colorTransitionMarkers;
+		_colorTransitionMarkers = new List<ColorTransitionMarker>();
+		_colorTransitionMarkers.Add(new ColorTransitionMarker(0.00f, new Color(1f, 0.09803922f, 0.33333334f)));
+		_colorTransitionMarkers.Add(new ColorTransitionMarker(0.46f, new Color(1f, 0.5882353f, 0.050980393f)));
+		_colorTransitionMarkers.Add(new ColorTransitionMarker(0.71f, new Color(0.87058824f, 0.7647059f,	0.2784314f)));
+		_colorTransitionMarkers.Add(new ColorTransitionMarker(1.00f, new Color(0.39607844f, 0.81960785f,	0.34901962f)));
 	}
 	
 	// Use this for initialization
