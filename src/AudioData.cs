@@ -27,13 +27,13 @@ public class AudioData : DataItem {
 			audioGameObject.transform.parent = Singleton<AudioManager>.Instance.gameObject.transform;
 			audioGameObject.name = "Audio Object";
 			Object.DontDestroyOnLoad(audioGameObject);
-			AudioSource audioSource = audioGameObject.AddComponent<AudioSource>() as AudioSource;
+			AudioSource audioSource = audioGameObject.AddComponent<AudioSource>();
 			audioGameObject.audio.loop = looping;
 			audioSource.clip = clip;
 			audioSource.pitch = _pitch * pitch;
 			audioSource.PlayDelayed(delay);
 			audioSource.volume = _volume * volume;
-			AudioClipController audioClipController = audioGameObject.AddComponent<AudioClipController>() as AudioClipController;
+			AudioClipController audioClipController = audioGameObject.AddComponent<AudioClipController>();
 			// The count is decremented through Completed, which a clip also raises when it is
 			// destroyed before it ends.
 			audioClipController.Completed += _OnClipCompleted;

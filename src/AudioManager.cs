@@ -133,13 +133,13 @@ public class AudioManager : Singleton<AudioManager> {
 		temporaryAudioHost.transform.parent = gameObject.transform;
 		temporaryAudioHost.name = "Audio Object";
 		DontDestroyOnLoad(temporaryAudioHost);
-		AudioSource temporaryAudioSource = temporaryAudioHost.AddComponent<AudioSource>() as AudioSource;
+		AudioSource temporaryAudioSource = temporaryAudioHost.AddComponent<AudioSource>();
 		temporaryAudioHost.audio.loop = looping;
 		temporaryAudioSource.clip = clip;
 		temporaryAudioSource.pitch = pitch;
 		temporaryAudioSource.PlayDelayed(delay);
 		temporaryAudioSource.volume = volume;
-		AudioClipController acc = temporaryAudioHost.AddComponent<AudioClipController>() as AudioClipController;
+		AudioClipController acc = temporaryAudioHost.AddComponent<AudioClipController>();
 
 		return acc;
 	}

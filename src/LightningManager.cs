@@ -91,7 +91,7 @@ public class LightningManager  {
 		GameObject obj = new GameObject();
 		obj.transform.position = new Vector3(0, 0, -0.5f);
 
-		Lightning light = obj.AddComponent<Lightning>() as Lightning;
+		Lightning light = obj.AddComponent<Lightning>();
 		light.start = a.transform.position;
 		light.end = b.transform.position;
 
