@@ -42,7 +42,7 @@ public class Lightning : MonoBehaviour  {
 			
 			// Inner points sit at i/(segments-1) along the line and then jitter by up to ±range in x
 			// and y every frame. The end points stay fixed.
-			Vector3 innerpoint = Vector3.Lerp(start, end, (float)i/(float)(segments-1));
+			Vector3 innerpoint = Vector3.Lerp(start, end, (float)i/(segments-1));
 		
 			innerpoint.x = innerpoint.x + Random.Range(-range, range);
 			innerpoint.y = innerpoint.y + Random.Range(-range, range);
