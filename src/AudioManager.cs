@@ -139,9 +139,8 @@ public class AudioManager : Singleton<AudioManager> {
 		temporaryAudioSource.pitch = pitch;
 		temporaryAudioSource.PlayDelayed(delay);
 		temporaryAudioSource.volume = volume;
-		AudioClipController acc = temporaryAudioHost.AddComponent<AudioClipController>();
 
-		return acc;
+		return temporaryAudioHost.AddComponent<AudioClipController>();
 	}
 
 	public bool IsMusicPlaying(AudioClip clip) {

@@ -42,7 +42,6 @@ public class CondensationUVEffect : MonoBehaviour
 			Vector2 uv = uvs[i];
 			
 			Vector2 o = offsets[i];
-            o = new Vector2(o.x, o.y);
             o.Scale(new Vector2(displacement, displacement));
 				
 			// Vertices on the 0 or 1 border keep their UVs, so the edges of the texture stay in

@@ -9,8 +9,7 @@ public class SmokeEffect : VisualEffect {
 		
 		_smokeLayer = Singleton<ResourceManager>.Instance.InstantiateByName(ResourceNames.COLOR_OVERLAY, _effectLayer.transform.position, _effectLayer);
 		// Fixed 30% white haze; the value does not change it.
-		Material _smokeLayerPlaneMaterial = WBTools.FindChildByName(_smokeLayer, "ColorOverlayPlane").renderer.material;
-		_smokeLayerPlaneMaterial.color = new Color(1,1,1, 0.3f);
+		WBTools.FindChildByName(_smokeLayer, "ColorOverlayPlane").renderer.material.color = new Color(1,1,1, 0.3f);
 		
 	}
 	
