@@ -11,8 +11,8 @@ public class SurgeonEyesAnimator : CharacterPartAnimator {
 	private const float _MAX_BLINK_INTERVAL = 2.0f;
 
 	private SurgeonMouthAnimator _surgeonMouthAnimator;
-	private GameObject _bodyHighAnimatorObject;
-	private GameObject _bodyLowAnimatorObject;
+	private GameObject _eyesHighAnimatorObject;
+	private GameObject _eyesLowAnimatorObject;
 
 	public override void Initialize() {
 		if( _initialized == false ) {
@@ -26,11 +26,11 @@ public class SurgeonEyesAnimator : CharacterPartAnimator {
 	}
 
 	protected override void _InitAnimatorObjects() {
-		_bodyHighAnimatorObject = gameObject.FindChildByName( "EyesHigh" );
-		_bodyLowAnimatorObject = gameObject.FindChildByName( "EyesLow" );
+		_eyesHighAnimatorObject = gameObject.FindChildByName( "EyesHigh" );
+		_eyesLowAnimatorObject = gameObject.FindChildByName( "EyesLow" );
 		_animatorObjects = new List<GameObject>();
-		_animatorObjects.Add( _bodyHighAnimatorObject );
-		_animatorObjects.Add( _bodyLowAnimatorObject );
+		_animatorObjects.Add( _eyesHighAnimatorObject );
+		_animatorObjects.Add( _eyesLowAnimatorObject );
 	}
 
 	protected override void _AddListeners() {
@@ -70,13 +70,13 @@ public class SurgeonEyesAnimator : CharacterPartAnimator {
 	}
 
 	private void _HandleMouthOpened( SurgeonMouthAnimator surgeonMouthAnimator ) {
-		_bodyHighAnimatorObject.SetActive( true );
-		_bodyLowAnimatorObject.SetActive( false );
+		_eyesHighAnimatorObject.SetActive( true );
+		_eyesLowAnimatorObject.SetActive( false );
 	}
 	
 	private void _HandleMouthClosed( SurgeonMouthAnimator surgeonMouthAnimator ) {
-		_bodyHighAnimatorObject.SetActive( false );
-		_bodyLowAnimatorObject.SetActive( true );
+		_eyesHighAnimatorObject.SetActive( false );
+		_eyesLowAnimatorObject.SetActive( true );
 	}
 
 }
