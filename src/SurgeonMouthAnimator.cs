@@ -140,9 +140,9 @@ public class SurgeonMouthAnimator : CharacterPartAnimator {
 	}
 
 	private void _HandleSurgeonSpeech( BaseEvent evt ) {
-        string varVN = Singleton<VarManager>.Instance.GetVar<string>(VarName.SURGEON_TEXT);
+        string surgeonText = Singleton<VarManager>.Instance.GetVar<string>(VarName.SURGEON_TEXT);
         // An empty surgeon text means silence; any other text starts a new talking run.
-        if (varVN == string.Empty) {
+        if (surgeonText == string.Empty) {
 				_StopTalking();
         }
         else {
