@@ -15,30 +15,30 @@ public class SaturationMonitor : MonoBehaviour {
 
 	private void HeartBeat() {
 		// Both values are read again on every beat, so changes take effect at the next beat.
-		float _heartRate = Singleton<VarManager>.Instance.GetVar<float>("ANESTHESIA_MONITOR_HEARTRATE");
-		float _saturation = Singleton<VarManager>.Instance.GetVar<float>("ANESTHESIA_MONITOR_SATURATION");
+		float heartRate = Singleton<VarManager>.Instance.GetVar<float>("ANESTHESIA_MONITOR_HEARTRATE");
+		float saturation = Singleton<VarManager>.Instance.GetVar<float>("ANESTHESIA_MONITOR_SATURATION");
 		// Example: a heart rate of 75 gives a beat every 0.8 seconds. Without a heart rate there is
 		// no beep, and the monitor looks again after a second.
-		if (_heartRate <= 0) {
+		if (heartRate <= 0) {
 			Invoke("HeartBeat", 1);
 			return;
 		}
-		float _monitorInterval = 60f / _heartRate;
+		float monitorInterval = 60f / heartRate;
 
 		// The next beat is scheduled before this one plays, so the loop keeps running.
-		Invoke("HeartBeat",_monitorInterval);
+		Invoke("HeartBeat",monitorInterval);
 
 		// Only exactly 100 uses the first tone. Lower values fall through the bands of at least
 		// 95, at least 90 and at least 85, and anything below that uses the last tone.
-		if (_saturation == 100) {
+		if (saturation == 100) {
 			Singleton<AudioManager>.Instance.PlayClip(AudioName.BEEP_MIN_1);
-		} else if (_saturation >= 95 ) {
+		} else if (saturation >= 95 ) {
 			Singleton<AudioManager>.Instance.PlayClip(AudioName.BEEP_MIN_2);
-		} else if (_saturation >= 90 ) {
+		} else if (saturation >= 90 ) {
 			Singleton<AudioManager>.Instance.PlayClip(AudioName.BEEP_MIN_3);
-		} else if (_saturation >= 85 ) {
+		} else if (saturation >= 85 ) {
 			Singleton<AudioManager>.Instance.PlayClip(AudioName.BEEP_MIN_4);
-		} else if (_saturation < 85 ) {
+		} else if (saturation < 85 ) {
 			Singleton<AudioManager>.Instance.PlayClip(AudioName.BEEP_MIN_5);
 		} 
 
