@@ -93,17 +93,17 @@ public class CharacterPartAnimator : MonoBehaviour {
 		_currentAnimation = animationName;
 
 		foreach( GameObject animatorObject in _animatorObjects ) {
-			tk2dSpriteAnimator _spriteAnimator = animatorObject.GetComponent<tk2dSpriteAnimator>();
+			tk2dSpriteAnimator animator = animatorObject.GetComponent<tk2dSpriteAnimator>();
 			// With returnToDefault, the default clip follows when this one ends; otherwise no
 			// completion callback is kept.
 			if( returnToDefault ) {
-				_spriteAnimator.AnimationCompleted = _HandleAnimationCompleted;
+				animator.AnimationCompleted = _HandleAnimationCompleted;
 			} else {
-				_spriteAnimator.AnimationCompleted = null;
+				animator.AnimationCompleted = null;
 			}
 			// A part that has no clip of this name keeps playing its current clip.
-			if( _spriteAnimator.GetClipByName( animationName ) != null ) {
-				_spriteAnimator.Play( animationName );
+			if( animator.GetClipByName( animationName ) != null ) {
+				animator.Play( animationName );
 			}
 		}
 	}
@@ -127,10 +127,10 @@ public class CharacterPartAnimator : MonoBehaviour {
 		// cleared, so this clip does not chain again.
 		string animationName = _defaultAnimationBase + _currentAnimationMood + _GetVariationString();
 		foreach( GameObject animatorObject in _animatorObjects ) {
-			tk2dSpriteAnimator _spriteAnimator = animatorObject.GetComponent<tk2dSpriteAnimator>();
-			_spriteAnimator.AnimationCompleted = null;
-			if( _spriteAnimator.GetClipByName( animationName ) != null ) {
-				_spriteAnimator.Play( animationName );
+			tk2dSpriteAnimator animator = animatorObject.GetComponent<tk2dSpriteAnimator>();
+			animator.AnimationCompleted = null;
+			if( animator.GetClipByName( animationName ) != null ) {
+				animator.Play( animationName );
 			}
 		}
 		_currentAnimation = animationName;

@@ -98,8 +98,8 @@ public class SurgeonMouthAnimator : CharacterPartAnimator {
 		_remainingTalkAnimations = Mathf.Max( 0, _remainingTalkAnimations - 1 );
 		if( _remainingTalkAnimations > 0 ) {
 			foreach( GameObject animatorObject in _animatorObjects ) {
-				tk2dSpriteAnimator _spriteAnimator = animatorObject.GetComponent<tk2dSpriteAnimator>();
-				_spriteAnimator.AnimationCompleted = null;
+				tk2dSpriteAnimator animator = animatorObject.GetComponent<tk2dSpriteAnimator>();
+				animator.AnimationCompleted = null;
 			}
 			// Clearing _currentAnimation lets the same name play again, where otherwise the repeat
 			// check would block the next talking loop.
