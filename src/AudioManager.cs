@@ -148,8 +148,8 @@ public class AudioManager : Singleton<AudioManager> {
 	}
 
 	public void PlayMusic(string audioName, float volume = 1) {
-		var music = (AudioClip) Resources.Load(Singleton<ResourceManager>.Instance.GetResourceByName(audioName));
-		PlayMusic(music, volume);
+		var clip = (AudioClip) Resources.Load(Singleton<ResourceManager>.Instance.GetResourceByName(audioName));
+		PlayMusic(clip, volume);
 	}
 
 	public void PlayMusic(AudioClip clip, float volume = 1) {
