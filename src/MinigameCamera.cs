@@ -18,7 +18,7 @@ public class MinigameCamera : MonoBehaviour
 		float hiAspectRatio = _WIDTH/_HEIGHT;
 		camera.aspect = hiAspectRatio;
 		
-		float viewRectWidth = 640;
+		float viewRectWidth = _WIDTH;
 		
 		// The viewport is at most 640 pixels wide, centred horizontally and anchored at the bottom
 		// edge.
