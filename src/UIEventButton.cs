@@ -11,8 +11,8 @@ public class UIEventButton : MonoBehaviour
 		// Listens for the prompt answer before opening the prompt, so an immediate answer is not
 		// missed.
 		if (promptToConfirm) {
-			Singleton<EventManager>.Instance.AddEventListener(PopupEvent.YES, new DelegateEventHandler(_HandlePromtConfirm));
-			Singleton<EventManager>.Instance.AddEventListener(PopupEvent.NO, new DelegateEventHandler(_HandlePromtDeny));
+			Singleton<EventManager>.Instance.AddEventListener(PopupEvent.YES, _HandlePromtConfirm);
+			Singleton<EventManager>.Instance.AddEventListener(PopupEvent.NO, _HandlePromtDeny);
 			Singleton<EventManager>.Instance.DispatchEvent(new PopupEvent(PopupEvent.OPEN_PROMPT, promptId));
 		} else {
 			_Execute();
@@ -45,8 +45,8 @@ public class UIEventButton : MonoBehaviour
 	{
 		// Avoids creating the manager again during shutdown or destroy.
 		if (Singleton<EventManager>.exists) {
-			Singleton<EventManager>.Instance.RemoveEventListener(PopupEvent.YES, new DelegateEventHandler(_HandlePromtConfirm));
-			Singleton<EventManager>.Instance.RemoveEventListener(PopupEvent.NO, new DelegateEventHandler(_HandlePromtDeny));
+			Singleton<EventManager>.Instance.RemoveEventListener(PopupEvent.YES, _HandlePromtConfirm);
+			Singleton<EventManager>.Instance.RemoveEventListener(PopupEvent.NO, _HandlePromtDeny);
 		}
 	}
 
